@@ -1,0 +1,233 @@
+using System;
+using System.Linq;
+
+namespace TORTEZA.SysMessagingItems
+{
+    using System.Runtime.CompilerServices;
+    using ProtoBuf;
+
+    [ProtoContract]
+    [ProtoInclude(12, typeof(MailID))]
+    [ProtoInclude(15, typeof(FolderID))]
+    public abstract class GenericItemID
+    {
+        [ProtoMember(1)]
+        public FolderID m_objFolderID;
+
+        [ProtoMember(2)]
+        public string m_strGenericID;
+
+        [ProtoMember(3)]
+        public string m_strUniqueGenericID;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetUniqueID()
+        {
+            var uniqueGenericId = string.Empty;
+            // The folder's unique key and the item key are joined with one underscore. The
+            // Get...IDObject parsers split on that same character.
+            uniqueGenericId = m_objFolderID.GetUniqueFolderID() + "_" + m_strGenericID;
+            return uniqueGenericId;
+        }
+    }
+
+    [Serializable]
+    public class ContactID : GenericItemID
+    {
+        public string strContactID;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ContactID()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ContactID(ContactID p_objContactID)
+        {
+            m_objFolderID = new FolderID(p_objContactID.m_objFolderID);
+            // The folder type is copied explicitly after the folder copy.
+            m_objFolderID.m_FolderType = p_objContactID.m_objFolderID.m_FolderType;
+            m_strGenericID = strContactID = p_objContactID.strContactID;
+        }
+
+        // Constructor for manually imported data
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ContactID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strContactID)
+        {
+            m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
+            // Imported contacts always get the fixed folder type 7.
+            m_objFolderID.m_FolderType = 7;
+            m_strGenericID = strContactID = p_strContactID;
+        }
+
+        // For getting back folder specific ContactId from generic folder id
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ContactID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strContactID, FolderType p_objFolderType)
+        {
+            m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
+            m_objFolderID.m_FolderType = (int)p_objFolderType;
+            m_strGenericID = strContactID = p_strContactID;
+        }
+
+        /// <summary>
+        /// This hides the base method rather than overriding it. It reads strContactID, so the
+        /// constructors keep that field and m_strGenericID equal.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetUniqueID()
+        {
+            var uniqueContactId = string.Empty;
+            uniqueContactId = m_objFolderID.GetUniqueFolderID() + "_" + strContactID;
+            return uniqueContactId;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static ContactID GetContactIDObject(string p_strUniqueID)
+        {
+            ContactID objContactID = null;
+
+            char cDelimiter = ('_');
+            string strFolderID = string.Empty;
+
+            // Without an underscore the key cannot be split, so null is returned. A null key
+            // throws here.
+            if (p_strUniqueID.Contains(cDelimiter.ToString()))
+            {
+                string[] objParm = p_strUniqueID.Split(new char[] { cDelimiter });
+
+                // Exactly five parts are required: four from the folder key and one for the
+                // contact key. A contact key containing an underscore gives more parts, so the
+                // method returns null.
+                if (objParm.Length == 5)
+                {
+                    objContactID = new ContactID();
+                    // Everything before the last underscore is the folder key. For example,
+                    // "A_B_C_D_K" gives folder "A_B_C_D" and contact "K".
+                    strFolderID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(cDelimiter));
+
+                    objContactID.m_objFolderID = FolderID.GetFolderObject(strFolderID);
+                    objContactID.m_strGenericID = objContactID.strContactID = objParm[objParm.Length - 1];
+                }
+            }
+            return objContactID;
+        }
+    }
+
+
+    [Serializable]
+    public class AppointmentID : GenericItemID
+    {
+        public string strCalendarID;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AppointmentID()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AppointmentID(AppointmentID p_objAppointmentID)
+        {
+            m_objFolderID = new FolderID(p_objAppointmentID.m_objFolderID);
+            // The folder type is copied explicitly after the folder copy.
+            m_objFolderID.m_FolderType = p_objAppointmentID.m_objFolderID.m_FolderType;
+            m_strGenericID = strCalendarID = p_objAppointmentID.strCalendarID;
+        }
+
+        // Constructor for manually imported data
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AppointmentID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strCalendarID)
+        {
+            m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
+            // Imported appointments always get the fixed folder type 1.
+            m_objFolderID.m_FolderType = 1;
+            m_strGenericID = strCalendarID = p_strCalendarID;
+        }
+
+        // For getting back folder specific AppointmentId from generic folder id
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AppointmentID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strCalendarID, FolderType p_objFolderType)
+        {
+            m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
+            m_objFolderID.m_FolderType = (int)p_objFolderType;
+            m_strGenericID = strCalendarID = p_strCalendarID;
+        }
+
+        /// <summary>
+        /// This hides the base method and reads strCalendarID, so the constructors keep that field
+        /// and m_strGenericID equal.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetUniqueID()
+        {
+            var strCalendarId = string.Empty;
+            strCalendarId = m_objFolderID.GetUniqueFolderID() + "_" + strCalendarID;
+            return strCalendarId;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static AppointmentID GetAppointmentIDObject(string p_strUniqueID)
+        {
+            AppointmentID objAppointmentID = null;
+
+            char cDelimiter = ('_');
+            string strFolderID = string.Empty;
+
+            // Without an underscore the key cannot be split, so null is returned. A null key
+            // throws here.
+            if (p_strUniqueID.Contains(cDelimiter.ToString()))
+            {
+                string[] parameter = p_strUniqueID.Split(new char[] { cDelimiter });
+
+                // Exactly five parts are required: four from the folder key and one for the
+                // calendar key. A calendar key containing an underscore gives more parts, so the
+                // method returns null.
+                if (parameter.Length == 5)
+                {
+                    objAppointmentID = new AppointmentID();
+                    // Everything before the last underscore is the folder key. For example,
+                    // "A_B_C_D_K" gives folder "A_B_C_D" and calendar "K".
+                    strFolderID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(cDelimiter));
+
+                    objAppointmentID.m_objFolderID = FolderID.GetFolderObject(strFolderID);
+                    objAppointmentID.m_strGenericID = objAppointmentID.strCalendarID = parameter[parameter.Length - 1];
+                }
+            }
+            return objAppointmentID;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override bool Equals(object obj)
+        {
+            // The exact type must match, so an instance of a derived type is never equal to an
+            // AppointmentID.
+            if (obj == null || obj.GetType() != typeof(AppointmentID))
+            {
+                return false;
+            }
+
+            var objId = (AppointmentID)obj;
+            // Equality uses only the folder and calendar key. m_strGenericID and
+            // m_strUniqueGenericID are ignored.
+            if (m_objFolderID.Equals(objId.m_objFolderID) && objId.strCalendarID.Equals(strCalendarID))
+            {
+                return true;
+            }
+            return false;
+        }
+    }
+
+    [Serializable]
+    public class DistListEntry
+    {
+        public string Name;
+        public string flags;
+        public string Type;
+        public string EmailID;
+        public string EntryID;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DistListEntry()
+        {
+        }
+    }
+}
