@@ -759,7 +759,7 @@ namespace TORTEZA.SysMessagingItems
 
         /// <summary>
         /// Fills LastOpened, Modified, Name, FolderPath, Size and SizeOnDisk from the file system.
-        /// The path is split on the last backslash. For "C:\\pics\\a.jpg", Name is "a.jpg" and
+        /// The path is split on the last backslash or slash. For "C:\\pics\\a.jpg", Name is "a.jpg" and
         /// FolderPath is "C:\\pics".
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -775,10 +775,9 @@ namespace TORTEZA.SysMessagingItems
                     LastOpened = fileInfo.LastAccessTime.ToString();
                     Modified = fileInfo.LastWriteTime.ToString();
 
-                    // With no backslash, LastIndexOf gives -1, so Name becomes the whole path. The
-                    // FolderPath line then throws and is logged, and Size is never set.
-                    Name = ImageFilePath.Substring(ImageFilePath.LastIndexOf('\\') + 1);
-                    FolderPath = ImageFilePath.Substring(0, ImageFilePath.LastIndexOf('\\'));
+                    // Either separator ends the folder part, so paths of both kinds of system work.
+                    Name = ImageFilePath.Substring(ImageFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                    FolderPath = ImageFilePath.Substring(0, ImageFilePath.LastIndexOfAny(new[] { '\\', '/' }));
 
                     Size = fileInfo.Length;
                     // SizeOnDisk is taken as equal to the file length. No cluster rounding is

@@ -1,0 +1,66 @@
+using System;
+using System.Windows.Forms;
+using GalneVan.Widgets.BriroNex.Contacts;
+using TORTEZA.SysMessagingItems;
+
+namespace Examples
+{
+    /// <summary>
+    /// Runs the example that the first argument names; the README lists them.
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : string.Empty)
+            {
+                case "ids":
+                    MailID objMailID = new MailID(args[1], args[2], args[3], args[4]);
+                    string strKey = objMailID.GetUniqueID();
+                    MailID objParsed = MailID.GetMailIDObject(strKey);
+                    Console.WriteLine("key: " + strKey);
+                    if (objParsed == null)
+                    {
+                        Console.WriteLine("the key does not parse back (an ID part holds '_')");
+                        return 1;
+                    }
+                    Console.WriteLine("reader: " + objParsed.m_objFolderID.m_objMailboxId.m_strReaderID);
+                    Console.WriteLine("mailbox: " + objParsed.m_objFolderID.m_objMailboxId.m_strMailboxID);
+                    Console.WriteLine("folder: " + objParsed.m_objFolderID.m_strFolderID + " (type " + objParsed.m_objFolderID.m_FolderType + ")");
+                    Console.WriteLine("mail: " + objParsed.m_strMailID);
+                    Console.WriteLine("equal: " + objParsed.Equals(objMailID));
+                    return 0;
+                case "image":
+                    ImageItem objOwner = new ImageItem();
+                    ImageItem objImage = objOwner.GetImageItem(args[1]);
+                    if (objImage == null)
+                    {
+                        Console.WriteLine("not a readable picture: " + args[1]);
+                        return 1;
+                    }
+                    Console.WriteLine("Name: " + objOwner.Name + ", FolderPath: " + objOwner.FolderPath + ", Size: " + objOwner.Size + ", Created: " + objOwner.Created);
+                    foreach (var objProperty in typeof(ImageItem).GetProperties())
+                    {
+                        object objValue = objProperty.GetValue(objImage, null);
+                        if (objValue != null && objProperty.DeclaringType == typeof(ImageItem) && !string.IsNullOrEmpty(objValue.ToString()) && !"-1".Equals(objValue.ToString()))
+                            Console.WriteLine(objProperty.Name + ": " + objValue);
+                    }
+                    return 0;
+                case "toolstrip":
+                    Form objForm = new Form { Text = "MySR tool strip", Width = 400, Height = 150 };
+                    ToolStrip objStrip = new ToolStrip { Renderer = new MySR() };
+                    objStrip.Items.Add("New");
+                    objStrip.Items.Add("Open");
+                    objStrip.Items.Add(new ToolStripSeparator());
+                    objStrip.Items.Add("Export");
+                    objForm.Controls.Add(objStrip);
+                    Application.Run(objForm);
+                    return 0;
+                default:
+                    Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip");
+                    return 2;
+            }
+        }
+    }
+}

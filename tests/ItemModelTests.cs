@@ -1,0 +1,100 @@
+using System.Drawing;
+using System.IO;
+using TORTEZA.SysMessagingItems;
+using Xunit;
+
+namespace Export.Tests
+{
+    public class ItemIdTests
+    {
+        [Fact]
+        public void MailContactAndAppointmentKeysRoundTrip()
+        {
+            var mail = new MailID("R1", "M7", "F3", "X9");
+            Assert.Equal("R1_M7_F3_0_X9", mail.GetUniqueID());
+            Assert.Equal(mail, MailID.GetMailIDObject(mail.GetUniqueID()));
+
+            var contact = new ContactID("R1", "M7", "F3", "C1");
+            Assert.Equal("R1_M7_F3_7_C1", contact.GetUniqueID());
+            ContactID contactBack = ContactID.GetContactIDObject(contact.GetUniqueID());
+            Assert.Equal(contact.GetUniqueID(), contactBack.GetUniqueID());
+            Assert.Equal(contact.m_objFolderID, contactBack.m_objFolderID);
+
+            var appointment = new AppointmentID("R1", "M7", "F3", "A1");
+            Assert.Equal("R1_M7_F3_1_A1", appointment.GetUniqueID());
+            Assert.Equal(appointment, AppointmentID.GetAppointmentIDObject(appointment.GetUniqueID()));
+        }
+
+        [Fact]
+        public void FolderKeyRoundTripsAndWrongPartCountGivesNull()
+        {
+            var folder = new FolderID("R1", "M7", "F3") { m_FolderType = 4 };
+            Assert.Equal("R1_M7_F3_4", folder.GetUniqueFolderID());
+            Assert.Equal(folder, FolderID.GetFolderObject(folder.GetUniqueFolderID()));
+            Assert.NotEqual(folder, new FolderID("R1", "M7", "F4") { m_FolderType = 4 });
+
+            Assert.Null(FolderID.GetFolderObject("R1_M7_F3"));
+            Assert.Null(MailID.GetMailIDObject("R1_M7_F3_0_X_9"));
+            Assert.Null(ContactID.GetContactIDObject("R1_M7_F3_7"));
+            Assert.Null(AppointmentID.GetAppointmentIDObject("nokey"));
+        }
+    }
+
+    public class ImageItemTests
+    {
+        private static readonly string JPEG = Path.Combine(TestPaths.DataFolder, "exif.jpg");
+
+        private static void AssertTags(ImageItem item)
+        {
+            Assert.Equal("TestMake", item.CameraMake);
+            Assert.Equal("TestModel X1", item.CameraModel);
+            Assert.Equal("Jane Doe", item.Artist);
+            Assert.Equal("2024:05:06 07:08:09", item.DateTime);
+            Assert.Equal("1 / 250", item.ExposureTime);
+            Assert.StartsWith("f / 2.8", item.FNumber);
+            Assert.Equal("400", item.ISOSpeedRatings);
+            Assert.False(string.IsNullOrEmpty(item.FlashStatus));
+            Assert.Equal("North latitude", item.GPSLatitudeRef);
+            Assert.Equal("East longitude", item.GpsLongitudeRef);
+            Assert.Equal("Above sea level", item.GPSAltitudeRef);
+        }
+
+        [Fact]
+        public void PathOverloadReadsTagsAndFillsFileDetails()
+        {
+            var owner = new ImageItem();
+            AssertTags(owner.GetImageItem(JPEG));
+            Assert.Equal("exif.jpg", owner.Name);
+            Assert.Equal(Path.GetDirectoryName(JPEG), owner.FolderPath);
+            Assert.Equal(new FileInfo(JPEG).Length, owner.Size);
+            Assert.Equal("2024:05:06 07:08:09", owner.Created);
+            Assert.Equal(DocumentType.Image, owner.Type);
+        }
+
+        [Fact]
+        public void BytesAndImageOverloadsReadTagsAndRejectEmptyInput()
+        {
+            // Mono's libgdiplus drops the EXIF block of images decoded from a stream, so here the
+            // byte overload yields an item without tags; the size is measured on this instance.
+            var owner = new ImageItem();
+            Assert.NotNull(owner.GetImageItem(File.ReadAllBytes(JPEG)));
+            Assert.True(owner.Size > 0);
+            Assert.Equal(DocumentType.Image, owner.Type);
+            using (var image = new Bitmap(JPEG))
+            {
+                AssertTags(new ImageItem().GetImageItem(image));
+            }
+            Assert.Null(new ImageItem().GetImageItem(new byte[0]));
+            Assert.Null(new ImageItem().GetImageItem(new byte[] { 1, 2, 3 }));
+            Assert.Null(new ImageItem().GetImageItem((Image)null));
+        }
+    }
+
+    internal static class TestPaths
+    {
+        public static string DataFolder
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(TestPaths).Assembly.Location), "Data"); }
+        }
+    }
+}
