@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using TORTEZA.SysMessagingItems;
@@ -92,6 +93,18 @@ namespace Export.Tests
 
     internal static class TestPaths
     {
+        public const string SampleEml = "From: Ann <ann@example.com>\r\nTo: bob@example.com\r\nSubject: Quarterly figures\r\n" +
+            "Date: Mon, 6 May 2024 07:08:09 +0000\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n" +
+            "--b1\r\nContent-Type: text/plain\r\n\r\nSee the attachment.\r\nFrom here on all is fine.\r\n--b1\r\n" +
+            "Content-Type: text/plain; name=\"figures.txt\"\r\nContent-Disposition: attachment; filename=\"figures.txt\"\r\n\r\n1,2,3\r\n--b1--\r\n";
+
+        public static string NewTempFolder()
+        {
+            string strFolder = Path.Combine(Path.GetTempPath(), "export-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strFolder);
+            return strFolder;
+        }
+
         public static string DataFolder
         {
             get { return Path.Combine(Path.GetDirectoryName(typeof(TestPaths).Assembly.Location), "Data"); }
