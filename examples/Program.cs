@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using GalneVan.Widgets.BriroNex.Contacts;
+using MailControl;
+using SelriVel.UI.MailPreview.Forms;
 using TORTEZA.SysMessagingItems;
 
 namespace Examples
@@ -57,8 +60,16 @@ namespace Examples
                     objForm.Controls.Add(objStrip);
                     Application.Run(objForm);
                     return 0;
+                case "preview":
+                    Application.Run(new AttachmentPreview(Path.GetFileName(args[1]), Path.GetFullPath(args[1]),
+                        SelriVel.UI.MailPreview.MailControl.PreviewAttachmentInControl.ActivexControl, File.ReadAllBytes(args[1])));
+                    return 0;
+                case "preview-mail":
+                    Mail objMail = new Mail { SenderEmailAddress = args[1], To = args[2], Subject = args[3], Body = args[4], ReceivedDateTime = DateTime.Now };
+                    Application.Run(new AttachmentPreview(new attachmentPreviewParams(args[3], objMail)));
+                    return 0;
                 default:
-                    Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip");
+                    Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip | preview <file> | preview-mail <from> <to> <subject> <body>");
                     return 2;
             }
         }

@@ -29,7 +29,8 @@ namespace PreviewHandlers.PreviewControls
 
         public void ShowFile(string p_strFilePath)
         {
-            picPreview.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(p_strFilePath)));
+            //A 32-bit copy: Mono's libgdiplus draws no 24-bit picture on screen
+            picPreview.Image = new Bitmap(Image.FromStream(new MemoryStream(File.ReadAllBytes(p_strFilePath))));
             FilePath = p_strFilePath;
         }
 
@@ -39,7 +40,7 @@ namespace PreviewHandlers.PreviewControls
         public void ShowObject(PreviewParam p_objPreviewParam)
         {
             Image objImage = p_objPreviewParam.m_Preview_object as Image;
-            picPreview.Image = objImage ?? Image.FromStream(new MemoryStream((byte[])p_objPreviewParam.m_Preview_object));
+            picPreview.Image = new Bitmap(objImage ?? Image.FromStream(new MemoryStream((byte[])p_objPreviewParam.m_Preview_object)));
         }
 
         private void InitializeComponent()

@@ -75,7 +75,7 @@ namespace PreviewHandlers.PreviewControls
                             objRaw.UnlockBits(objData);
 
                             //PDFium leaves the paper transparent: lay the page on white
-                            Bitmap objPage = new Bitmap(iWidth, iHeight, PixelFormat.Format24bppRgb);
+                            Bitmap objPage = new Bitmap(iWidth, iHeight, PixelFormat.Format32bppArgb);
                             using (Graphics objGraphics = Graphics.FromImage(objPage))
                             {
                                 objGraphics.Clear(Color.White);
