@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GalneVan.Widgets.BriroNex.Contacts;
 using MailControl;
 using SelriVel.UI.MailPreview.Forms;
+using TORTEZA.MboxWriter;
 using TORTEZA.SysMessagingItems;
+using TORTEZA.Writer;
+using TORTEZA.Writer.SysWriterCommon;
 
 namespace Examples
 {
@@ -68,10 +73,55 @@ namespace Examples
                     Mail objMail = new Mail { SenderEmailAddress = args[1], To = args[2], Subject = args[3], Body = args[4], ReceivedDateTime = DateTime.Now };
                     Application.Run(new AttachmentPreview(new attachmentPreviewParams(args[3], objMail)));
                     return 0;
+                case "mbox":
+                case "mbox-fields":
+                    return ExportMbox(args);
                 default:
-                    Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip | preview <file> | preview-mail <from> <to> <subject> <body>");
+                    Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip | preview <file> | preview-mail <from> <to> <subject> <body>"
+                        + " | mbox <destFolder> <file.eml>... | mbox-fields <destFolder> <from> <to> <subject> <body> [attachment...]");
                     return 2;
             }
+        }
+    
+        /// <summary>
+        /// Exports EML files, or one mail built from the values given, as one .mbox folder.
+        /// </summary>
+        private static int ExportMbox(string[] args)
+        {
+            int iExported = 0, iFailed = 0;
+            IWriter objWriter = new MboxWriterFactory().CreateInstance(new CreateWriterParams { p_strPath = Path.Combine(Path.GetFullPath(args[1]), "export.mbox"), objMode = Mode.CREATE });
+            objWriter.OnExportSuccess += objInfo => { iExported++; Console.WriteLine("exported: " + objInfo.Subject); };
+            objWriter.OnExportFailure += objInfo => { iFailed++; Console.WriteLine("failed: " + objInfo.Subject); };
+            Folder objFolder = new Folder { m_strFolderName = "Export", m_folderPath = "Mailbox\\Export", m_objFolderID = new FolderID("R1", "M1", "Export") };
+            objWriter.AddFolder(objFolder);
+            List<Mail> objMails = new List<Mail>();
+            if (args[0] == "mbox")
+            {
+                foreach (string strEml in args.Skip(2))
+                {
+                    MimeKit.MimeMessage objMessage = MimeKit.MimeMessage.Load(strEml);
+                    Mail objMail = new Mail { m_strEMLFilePath = Path.GetFullPath(strEml), Subject = objMessage.Subject };
+                    foreach (MimeKit.MimePart objPart in objMessage.Attachments.OfType<MimeKit.MimePart>())
+                    {
+                        MemoryStream objBytes = new MemoryStream();
+                        objPart.Content.DecodeTo(objBytes);
+                        objMail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = objPart.FileName, AsArray = objBytes.ToArray() });
+                    }
+                    objMails.Add(objMail);
+                }
+            }
+            else
+            {
+                Mail objMail = new Mail { SenderEmailAddress = args[2], To = args[3], Subject = args[4], Body = args[5], ReceivedDateTime = DateTime.Now };
+                foreach (string strFile in args.Skip(6))
+                    objMail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = Path.GetFileName(strFile), AsArray = File.ReadAllBytes(strFile) });
+                objMails.Add(objMail);
+            }
+            foreach (Mail objMail in objMails)
+                objWriter.AddItem(objFolder, new TORTEZA.Writer.CreateParams { objGenericMsgItem = objMail });
+            objWriter.Release();
+            Console.WriteLine("exported " + iExported + ", failed " + iFailed + " into " + Path.Combine(Path.GetFullPath(args[1]), "Mailbox", "Export", "Export.mbox"));
+            return iFailed == 0 ? 0 : 1;
         }
     }
 }

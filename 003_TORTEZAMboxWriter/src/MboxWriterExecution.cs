@@ -619,6 +619,7 @@ namespace TORTEZA.MboxWriter
             catch (Exception ex)
             {
                 m_LogFileObj.LogError(CLASS_NAME, "addEMLFromPath", ex.Message);
+                return false;
             }
             finally
             {
