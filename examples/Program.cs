@@ -73,12 +73,14 @@ namespace Examples
                     Mail objMail = new Mail { SenderEmailAddress = args[1], To = args[2], Subject = args[3], Body = args[4], ReceivedDateTime = DateTime.Now };
                     Application.Run(new AttachmentPreview(new attachmentPreviewParams(args[3], objMail)));
                     return 0;
+                case "msg":
+                    return ExportMsg(args);
                 case "mbox":
                 case "mbox-fields":
                     return ExportMbox(args);
                 default:
                     Console.WriteLine("usage: Examples.exe ids <reader> <mailbox> <folder> <mailId> | image <file> | toolstrip | preview <file> | preview-mail <from> <to> <subject> <body>"
-                        + " | mbox <destFolder> <file.eml>... | mbox-fields <destFolder> <from> <to> <subject> <body> [attachment...]");
+                        + " | msg <destFolder> <file.eml>... | mbox <destFolder> <file.eml>... | mbox-fields <destFolder> <from> <to> <subject> <body> [attachment...]");
                     return 2;
             }
         }
@@ -121,6 +123,27 @@ namespace Examples
                 objWriter.AddItem(objFolder, new TORTEZA.Writer.CreateParams { objGenericMsgItem = objMail });
             objWriter.Release();
             Console.WriteLine("exported " + iExported + ", failed " + iFailed + " into " + Path.Combine(Path.GetFullPath(args[1]), "Mailbox", "Export", "Export.mbox"));
+            return iFailed == 0 ? 0 : 1;
+        }
+    
+        /// <summary>
+        /// Writes one .msg per EML file through the MSG writer and prints each result.
+        /// </summary>
+        private static int ExportMsg(string[] args)
+        {
+            int iFailed = 0;
+            MSGWriter.MsgWriter objWriter = (MSGWriter.MsgWriter)new MSGWriter.MsgWriterFactory().CreateInstance(new CreateWriterParams { p_strPath = Path.Combine(Path.GetFullPath(args[1]), "export.msg") });
+            objWriter.OnExportSuccess += objInfo => Console.WriteLine("exported: " + objInfo.Subject);
+            objWriter.OnExportFailure += objInfo => { iFailed++; Console.WriteLine("failed: " + objInfo.Subject); };
+            objWriter.OnLongPathToExport += objFileInfo => Console.WriteLine("written as " + objFileInfo.ChangedFileName + " instead of " + objFileInfo.OriginalFileName);
+            Folder objFolder = new Folder { m_strFolderName = "Export", m_folderPath = string.Empty, m_objFolderID = new FolderID("R1", "M1", "Export") };
+            objWriter.AddFolder(objFolder);
+            foreach (string strEml in args.Skip(2))
+            {
+                Mail objMail = new Mail { m_strEMLFilePath = Path.GetFullPath(strEml), Subject = File.Exists(strEml) ? MimeKit.MimeMessage.Load(strEml).Subject : Path.GetFileNameWithoutExtension(strEml) };
+                objWriter.AddItem(objFolder, new TORTEZA.Writer.CreateParams { objGenericMsgItem = objMail });
+            }
+            objWriter.Release();
             return iFailed == 0 ? 0 : 1;
         }
     }
