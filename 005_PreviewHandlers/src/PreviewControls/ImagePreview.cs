@@ -29,8 +29,7 @@ namespace PreviewHandlers.PreviewControls
 
         public void ShowFile(string p_strFilePath)
         {
-            //A 32-bit copy: Mono's libgdiplus draws no 24-bit picture on screen
-            picPreview.Image = new Bitmap(Image.FromStream(new MemoryStream(File.ReadAllBytes(p_strFilePath))));
+            ShowBytes(File.ReadAllBytes(p_strFilePath));
             FilePath = p_strFilePath;
         }
 
@@ -40,7 +39,22 @@ namespace PreviewHandlers.PreviewControls
         public void ShowObject(PreviewParam p_objPreviewParam)
         {
             Image objImage = p_objPreviewParam.m_Preview_object as Image;
-            picPreview.Image = new Bitmap(objImage ?? Image.FromStream(new MemoryStream((byte[])p_objPreviewParam.m_Preview_object)));
+            if (objImage != null)
+                picPreview.Image = new Bitmap(objImage);
+            else
+                ShowBytes((byte[])p_objPreviewParam.m_Preview_object);
+        }
+
+        /// <summary>
+        /// Shows a 32-bit copy of the decoded picture (Mono's libgdiplus draws no 24-bit picture on
+        /// screen) and releases the decoded one.
+        /// </summary>
+        private void ShowBytes(byte[] p_objBytes)
+        {
+            using (Image objDecoded = Image.FromStream(new MemoryStream(p_objBytes)))
+            {
+                picPreview.Image = new Bitmap(objDecoded);
+            }
         }
 
         private void InitializeComponent()
