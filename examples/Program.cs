@@ -100,17 +100,7 @@ namespace Examples
             if (args[0] == "mbox")
             {
                 foreach (string strEml in args.Skip(2))
-                {
-                    MimeKit.MimeMessage objMessage = MimeKit.MimeMessage.Load(strEml);
-                    Mail objMail = new Mail { m_strEMLFilePath = Path.GetFullPath(strEml), Subject = objMessage.Subject };
-                    foreach (MimeKit.MimePart objPart in objMessage.Attachments.OfType<MimeKit.MimePart>())
-                    {
-                        MemoryStream objBytes = new MemoryStream();
-                        objPart.Content.DecodeTo(objBytes);
-                        objMail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = objPart.FileName, AsArray = objBytes.ToArray() });
-                    }
-                    objMails.Add(objMail);
-                }
+                    objMails.Add(ReadMail(strEml));
             }
             else
             {
@@ -127,6 +117,39 @@ namespace Examples
         }
     
         /// <summary>
+        /// Builds the Mail that a mail reader hands the writers for an EML file: its path, subject, sender,
+        /// To and CC (joined with ';'), received date and attachments. A missing or unreadable EML gives
+        /// a Mail with only its path and the file name as subject, for the writer to report.
+        /// </summary>
+        private static Mail ReadMail(string p_strEmlPath)
+        {
+            Mail objMail = new Mail { m_strEMLFilePath = Path.GetFullPath(p_strEmlPath), Subject = Path.GetFileNameWithoutExtension(p_strEmlPath) };
+            MimeKit.MimeMessage objMessage;
+            try
+            {
+                objMessage = MimeKit.MimeMessage.Load(p_strEmlPath);
+            }
+            catch (Exception ex) when (ex is IOException || ex is FormatException)
+            {
+                return objMail;
+            }
+            MimeKit.MailboxAddress objSender = objMessage.From.Mailboxes.FirstOrDefault();
+            objMail.Subject = objMessage.Subject;
+            objMail.SenderName = objSender?.Name;
+            objMail.SenderEmailAddress = objSender?.Address;
+            objMail.To = string.Join(";", objMessage.To.Mailboxes.Select(objAddress => objAddress.ToString()));
+            objMail.CC = string.Join(";", objMessage.Cc.Mailboxes.Select(objAddress => objAddress.ToString()));
+            objMail.ReceivedDateTime = objMessage.Date.LocalDateTime;
+            foreach (MimeKit.MimePart objPart in objMessage.Attachments.OfType<MimeKit.MimePart>())
+            {
+                MemoryStream objBytes = new MemoryStream();
+                objPart.Content.DecodeTo(objBytes);
+                objMail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = objPart.FileName, AsArray = objBytes.ToArray() });
+            }
+            return objMail;
+        }
+
+        /// <summary>
         /// Writes one .msg per EML file through the MSG writer and prints each result.
         /// </summary>
         private static int ExportMsg(string[] args)
@@ -140,8 +163,7 @@ namespace Examples
             objWriter.AddFolder(objFolder);
             foreach (string strEml in args.Skip(2))
             {
-                Mail objMail = new Mail { m_strEMLFilePath = Path.GetFullPath(strEml), Subject = File.Exists(strEml) ? MimeKit.MimeMessage.Load(strEml).Subject : Path.GetFileNameWithoutExtension(strEml) };
-                objWriter.AddItem(objFolder, new TORTEZA.Writer.CreateParams { objGenericMsgItem = objMail });
+                objWriter.AddItem(objFolder, new TORTEZA.Writer.CreateParams { objGenericMsgItem = ReadMail(strEml) });
             }
             objWriter.Release();
             return iFailed == 0 ? 0 : 1;

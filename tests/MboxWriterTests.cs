@@ -83,6 +83,7 @@ namespace Export.Tests
             mail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = "logo.png", AsArray = File.ReadAllBytes(Path.Combine(TestPaths.DataFolder, "exif.jpg")), Hidden = true });
             Export(NewWriter(), mail);
 
+            Assert.StartsWith("From ann@example.com Mon May 6 07:08:09 2024\r\n", MboxText());
             var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(MboxText().Substring(MboxText().IndexOf("\r\n") + 2))));
             Assert.Equal("Plan", message.Subject);
             Assert.Equal(2, message.To.Count);

@@ -700,7 +700,7 @@ namespace TORTEZA.MboxWriter
                 oEmail.FromAddress = formatSenderEmailAddress(p_objMail.SenderEmailAddress);
                 sbEmail = new StringBuilder("From ");
                 sbEmail = sbEmail.Append(p_objMail.SenderEmailAddress).Append(" ");
-                sbEmail = sbEmail.Append(oEmail.LocalDate.DayOfWeek.ToString().Substring(0, 3)).Append(" ");
+                sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.DayOfWeek.ToString().Substring(0, 3)).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.ToString("MMMM").Substring(0, 3)).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.Day).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.TimeOfDay.ToString()).Append(" ");
