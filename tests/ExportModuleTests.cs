@@ -87,7 +87,7 @@ namespace Export.Tests
             directory.Text = "10.0.0.2";
             Handle(panel, "sysTxtActDirIP_Leave");
             Assert.True(Shows(Field<SysPictureBox>(panel, "sysADIPPicBx"), GREEN));
-            Assert.False(Constant.m_IsExchangeSettingsInvalid || Constant.m_IsInvalidSettings);
+            Assert.True(Constant.m_IsExchangeSettingsInvalid && Constant.m_IsInvalidSettings);
 
             server.Text = "10.0.0.1";
             same.Checked = true;

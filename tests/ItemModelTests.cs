@@ -60,6 +60,18 @@ namespace Export.Tests
             Assert.Equal("Above sea level", item.GPSAltitudeRef);
         }
 
+        private static System.Drawing.Imaging.PropertyItem Rational(Image image, int id, short type, int numerator, int denominator)
+        {
+            System.Drawing.Imaging.PropertyItem item = image.PropertyItems[0];
+            item.Id = id;
+            item.Type = type;
+            item.Len = 8;
+            item.Value = new byte[8];
+            BitConverter.GetBytes(numerator).CopyTo(item.Value, 0);
+            BitConverter.GetBytes(denominator).CopyTo(item.Value, 4);
+            return item;
+        }
+
         [Fact]
         public void PathOverloadReadsTagsAndFillsFileDetails()
         {
@@ -84,6 +96,13 @@ namespace Export.Tests
             using (var image = new Bitmap(JPEG))
             {
                 AssertTags(new ImageItem().GetImageItem(image));
+                image.SetPropertyItem(Rational(image, 0x9215, 5, 400, 1));
+                image.SetPropertyItem(Rational(image, 0xA20E, 5, 4000, 1));
+                image.SetPropertyItem(Rational(image, 0x9204, 10, -2, 3));
+                ImageItem rationals = new ImageItem().GetImageItem(image);
+                Assert.Equal("400", rationals.ExposureIndex);
+                Assert.Equal("4000 / 1", rationals.FocalPlaneXResolution);
+                Assert.Equal("-2 / 3", rationals.ExposureBiasValue);
             }
             Assert.Null(new ImageItem().GetImageItem(new byte[0]));
             Assert.Null(new ImageItem().GetImageItem(new byte[] { 1, 2, 3 }));

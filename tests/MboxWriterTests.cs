@@ -108,5 +108,33 @@ namespace Export.Tests
             Assert.Equal(new[] { "Bird", "Later" }, m_exported);
             Assert.Equal(new[] { "Lost" }, m_failed);
         }
+
+        [Fact]
+        public void EachMailReachesItsFolderMboxOrIsReportedFailed()
+        {
+            Directory.CreateDirectory(Path.Combine(m_dest, "Mailbox", "Archive"));
+            File.WriteAllText(Path.Combine(m_dest, "Mailbox", "Archive", "Inbox.mbox"), "EARLIER\r\n");
+            File.WriteAllText(Path.Combine(m_dest, "Mailbox", "Archive", "Sent.mbox"), "SENT\r\n");
+            var sent = new Folder { m_strFolderName = "Sent", m_folderPath = "Mailbox\\Archive", m_objFolderID = new FolderID("R1", "M1", "F2") };
+            IWriter writer = NewWriter(Mode.APPEND);
+            writer.AddFolder(sent);
+            writer.AddItem(Inbox(), new CreateParams { objGenericMsgItem = EmlMail("Direct") });
+            writer.AddFolder(sent);
+            writer.AddFolderItems(Inbox(), new[] { new CreateParams { objGenericMsgItem = EmlMail("Filed") } });
+            writer.Release();
+            Assert.Contains("Subject: Direct", MboxText());
+            Assert.Contains("Subject: Filed", MboxText());
+            Assert.Equal("SENT\r\n", MboxText("Sent.mbox"));
+            Assert.False(File.Exists(Path.Combine(m_dest, "Inbox.mbox")));
+
+            File.WriteAllText(Path.Combine(m_dest, "Blocked"), "a file where the folder should be");
+            var blocked = new Folder { m_strFolderName = "Inbox", m_folderPath = "Blocked\\Archive", m_objFolderID = new FolderID("R1", "M1", "F3") };
+            writer = NewWriter();
+            writer.AddFolder(blocked);
+            writer.AddItem(blocked, new CreateParams { objGenericMsgItem = EmlMail("Unwritten") });
+            writer.Release();
+            Assert.Equal(new[] { "Direct", "Filed" }, m_exported);
+            Assert.Equal(new[] { "Unwritten" }, m_failed);
+        }
     }
 }

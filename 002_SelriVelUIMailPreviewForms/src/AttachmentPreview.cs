@@ -404,6 +404,11 @@ namespace SelriVel.UI.MailPreview.Forms
                     m_PreviewHandler.Dispose();
                     m_PreviewHandler = null;
                 }
+                if (pnlBack.BackgroundImage != null)
+                {
+                    pnlBack.BackgroundImage.Dispose();
+                    pnlBack.BackgroundImage = null;
+                }
             }
             catch (Exception ex)
             {
@@ -447,6 +452,8 @@ namespace SelriVel.UI.MailPreview.Forms
                 }
                 catch (Exception ex)
                 { MessageClass.m_objLogFile.LogError(CLASS_NAME, "GetOfficeComponentPath", ex); }
+                if (localKey != null)
+                    localKey.Close();
                 localKey = Registry.LocalMachine;
 
                 if (string.IsNullOrEmpty(OfficePath))
@@ -656,7 +663,7 @@ namespace SelriVel.UI.MailPreview.Forms
                                 return;
                             }
                             //If file contains some other character
-                            m_strAttchmentName = (RemoveInvalidCharsFromFileName(m_strAttchmentName));
+                            m_strAttchmentName = (RemoveInvalidCharsFromFileName(m_strAttchmentName ?? string.Empty));
                             string attachementName = m_strAttchmentName;
                             // The extension is taken from the last dot and includes the dot. For
                             // example, "report.final.PDF" gives ".PDF". A name with no dot is used
@@ -828,7 +835,9 @@ namespace SelriVel.UI.MailPreview.Forms
 
             try
             {
-                DisposeMembers();
+                // Members are released only on an explicit Dispose, not from a finalizer.
+                if (disposing)
+                    DisposeMembers();
             }
             catch (Exception ex)
             {

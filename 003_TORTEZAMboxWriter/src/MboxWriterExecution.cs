@@ -57,6 +57,8 @@ namespace TORTEZA.MboxWriter
         {
             try
             {
+                MboxBinaryWriter = null;
+                SaveMBox();
                 if (m_Mode == Mode.CREATE)
                 {
                     oMBoxFile = new FileStream(p_FilePath, FileMode .Create );
@@ -72,7 +74,7 @@ namespace TORTEZA.MboxWriter
                 try
                 {
                     string filename = @"\\?\" + p_FilePath;
-                    SafeFileHandle handleValue = FilePathCreation.CreateFile(filename, FilePathCreation.EFileAccess.GenericWrite, FilePathCreation.EFileShare.None, IntPtr.Zero, FilePathCreation.ECreationDisposition.CreateAlways, 0, IntPtr.Zero);
+                    SafeFileHandle handleValue = FilePathCreation.CreateFile(filename, FilePathCreation.EFileAccess.GenericWrite, FilePathCreation.EFileShare.None, IntPtr.Zero, m_Mode == Mode.APPEND ? FilePathCreation.ECreationDisposition.OpenAlways : FilePathCreation.ECreationDisposition.CreateAlways, 0, IntPtr.Zero);
                     int lastError = Marshal.GetLastWin32Error();
                     if (handleValue.IsInvalid)
                     {
@@ -88,6 +90,7 @@ namespace TORTEZA.MboxWriter
                         if (m_Mode == Mode.APPEND)
                         {
                             oMBoxFile = new FileStream(handleValue, FileAccess.Write);
+                            oMBoxFile.Seek(0, SeekOrigin.End);
                         }
                         MboxBinaryWriter = new BinaryWriter(oMBoxFile);
                     }
@@ -119,19 +122,19 @@ namespace TORTEZA.MboxWriter
                     {
                         p_objFolder.m_strFolderName = "LongPathMailStore";
                     }
-                    if (destFolder.Length > 258)
+                    if (destFolder.Length > 248)
                     {
                         if (!string.IsNullOrEmpty(p_objFolder.m_strFolderName))
                         {
-                            if (p_objFolder.m_strFolderName.Length > 64)
+                            if (p_objFolder.m_strFolderName.Length > 20)
                             {
-                                p_objFolder.m_strFolderName = p_objFolder.m_strFolderName.Substring(0, 20) + "LongPathFile";
-                                destFolder = m_DestinationFolder + @"\LongPathMailsFolder\" + p_objFolder.m_strFolderName;
+                                p_objFolder.m_strFolderName = p_objFolder.m_strFolderName.Substring(0, 20);
                             }
+                            destFolder = m_DestinationFolder + @"\CDTPL\" + p_objFolder.m_strFolderName;
                         }
                         else
                         {
-                            destFolder = m_DestinationFolder + @"\LongPathMailsFolder\LongPathMailStore";
+                            destFolder = m_DestinationFolder + @"\CDTPL\LongPathMailStore";
                         }
                     }
 
@@ -182,12 +185,7 @@ namespace TORTEZA.MboxWriter
             {
                 if (p_objFolder != null)
                 {
-                    string strFolderPath = m_DestinationFolder + Path.DirectorySeparatorChar + p_objFolder.m_strFolderName + ".mbox";
-                    if (!File.Exists(strFolderPath))
-                    {
-                        createMboxFile(strFolderPath);
-                    }
-
+                    AddFolder(p_objFolder);
                 }
                 foreach (TORTEZA.Writer.CreateParams p_Item in p_objCreateParamsItem)
                 {
@@ -276,7 +274,7 @@ namespace TORTEZA.MboxWriter
                         if (!Directory.Exists(destFolder))
                             Directory.CreateDirectory(destFolder);
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { m_LogFileObj.LogError(CLASS_NAME, "AddItem", ex.Message); }
 
                     if (p_objFolder.m_strFolderName.Length > 64)
                     {
@@ -440,6 +438,11 @@ namespace TORTEZA.MboxWriter
         {
             try
             {
+                if (oMBoxFile != null && oMBoxFile.Name != Path.GetFullPath(p_FilePath))
+                {
+                    MboxBinaryWriter = null;
+                    SaveMBox();
+                }
                 if (oMBoxFile == null)
                 {
                     oMBoxFile = new FileStream(p_FilePath, FileMode.Append, FileAccess.Write);
@@ -482,11 +485,11 @@ namespace TORTEZA.MboxWriter
                     throw new Exception(oEmail.LastErrorText);
                 }
                 StringBuilder sbCaption = new StringBuilder("From ");
-                formatSenderEmailAddress(oEmail.FromAddress);
+                string strSenderAddress = formatSenderEmailAddress(oEmail.FromAddress);
 
                 try
                 {
-                    sbCaption.Append(oEmail.FromAddress).Append(" ");
+                    sbCaption.Append(strSenderAddress).Append(" ");
                     sbCaption.Append(oEmail.LocalDate.DayOfWeek.ToString().Substring(0, 3)).Append(" ");
                     sbCaption.Append(oEmail.LocalDate.ToString("MMMM").Substring(0, 3)).Append(" ");
                     sbCaption.Append(oEmail.LocalDate.Day).Append(" ");
@@ -613,6 +616,7 @@ namespace TORTEZA.MboxWriter
                     catch (Exception ex1)
                     {
                         m_LogFileObj.LogError(CLASS_NAME, "addEMLFromPath", ex1.Message);
+                        return false;
                     }
                 }
             }
@@ -646,13 +650,14 @@ namespace TORTEZA.MboxWriter
 
         private void WriteBinary(string sEMLPath, StringBuilder sEML)
         {
+            StreamReader strm_reader = null;
             try
             {
                 StringBuilder sbMail = new StringBuilder();
                 string strLine = default(string);
                 MboxBinaryWriter.Write(System.Text.Encoding.UTF8.GetBytes(sEML.ToString()));
                 MboxBinaryWriter.Write(System.Text.Encoding.UTF8.GetBytes("\r\n"));
-                var strm_reader = new StreamReader(sEMLPath);
+                strm_reader = new StreamReader(sEMLPath);
                 while ((strLine = strm_reader.ReadLine()) != null)
                 {
                     MboxBinaryWriter.Write(System.Text.Encoding.UTF8.GetBytes(strLine + "\r\n"));
@@ -664,9 +669,14 @@ namespace TORTEZA.MboxWriter
             catch (Exception ex)
             {
                 m_LogFileObj.LogError(CLASS_NAME, "WriteBinary", ex.Message);
+                throw;
             }
             finally
             {
+                if (strm_reader != null)
+                {
+                    strm_reader.Dispose();
+                }
                 System.GC.Collect();
             }
         }
@@ -699,7 +709,7 @@ namespace TORTEZA.MboxWriter
                 }
                 oEmail.FromAddress = formatSenderEmailAddress(p_objMail.SenderEmailAddress);
                 sbEmail = new StringBuilder("From ");
-                sbEmail = sbEmail.Append(p_objMail.SenderEmailAddress).Append(" ");
+                sbEmail = sbEmail.Append(formatSenderEmailAddress(p_objMail.SenderEmailAddress)).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.DayOfWeek.ToString().Substring(0, 3)).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.ToString("MMMM").Substring(0, 3)).Append(" ");
                 sbEmail = sbEmail.Append(p_objMail.ReceivedDateTime.Day).Append(" ");
@@ -751,6 +761,13 @@ namespace TORTEZA.MboxWriter
                             m_LogFileObj.LogError(CLASS_NAME, "test2", ex.Message);
                             m_LogFileObj.LogError(CLASS_NAME, "addEMLFromMIME", ex.Message);
                         }
+                    }
+                    try
+                    {
+                        System.IO.Directory.Delete(m_DestinationFolder + Path.DirectorySeparatorChar + "Attach", true);
+                    }
+                    catch (Exception ex)
+                    {
                     }
                 }
 
@@ -854,11 +871,12 @@ namespace TORTEZA.MboxWriter
                 int iFirstPos, iTemp, iSecondPos, OldLength;
                 string bodystr;
                 string NewVal; //new string 
+                int iMatch = 0;
                 foreach (Match objmsc in msc)//if it found the value at src move ahead for further process
                 {
                     try
                     {
-                        iFirstPos = objmsc.Index;
+                        iFirstPos = objsrc.Matches(f_Body)[iMatch++].Index;
                         iTemp = f_Body.IndexOf("\"", iFirstPos + 5);
                         iSecondPos = iTemp - 2;
                         OldLength = iSecondPos - (iFirstPos + 4);

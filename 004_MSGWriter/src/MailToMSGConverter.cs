@@ -172,29 +172,27 @@ namespace MSGWriter
                 // code, so masking with 0xFFFF isolates codes such as 39 and 112, which are both
                 // disk-full conditions.
                 int errorCode = System.Runtime.InteropServices.Marshal.GetHRForException(exp) & 0xFFFF;
-                if (errorCode == 39 || errorCode == 112)
+                if ((errorCode == 39 || errorCode == 112) && !m_ExportFaildDueToDriveFullError)
                 {   
                     if (eDriveFullInfo != null)
                     {
                         eDriveFullInfo();
                     }
                     // After raising the drive-full event, the code waits 30 seconds and then runs
-                    // the whole conversion again from the start. The recursion has no depth limit,
-                    // so a disk that stays full keeps this thread sleeping and recursing.
+                    // the whole conversion again from the start, once: the drive-full flag stops a
+                    // second disk-full error from recursing again, and the caller clears it.
+                    m_ExportFaildDueToDriveFullError = true;
                     System.Threading.Thread.Sleep(30000);
-                    // The return value of this recursive call is discarded. The method's result
-                    // comes from RetryIfIOError below, which saves the file once more after the
-                    // recursive attempt.
-                    convertMailToMSG_2(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
+                    blnConvertedMail = convertMailToMSG_2(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
                     isDriveFull = false;
                 }
                 // isDriveFull is cleared only on the disk-full branch. Any other IOException falls
                 // through with blnConvertedMail still false and no retry.
-                if (!isDriveFull)
+                if (!isDriveFull && !blnConvertedMail)
                 {
-                    // RetryIfIOError saves the mail as loaded, not the MapiMessage built by
-                    // SetProperties, so recipients, flags, categories and read state set there are
-                    // not applied on this path.
+                    // Reached only when the attempt after the wait failed. RetryIfIOError saves the
+                    // mail as loaded, not the MapiMessage built by SetProperties, so recipients,
+                    // flags, categories and read state set there are not applied on this path.
                     blnConvertedMail = RetryIfIOError(strTempSavedFile, (Mail)ObjParams.objGenericMsgItem, out SavedFilePath);
                 }
             }
@@ -256,7 +254,6 @@ namespace MSGWriter
 
                 try
                 {
-                    // This MailMessage is never disposed.
                     Aspose.Email.MailMessage MailMsg = Aspose.Email.MailMessage.Load(pGenericMsgItem.m_strEMLFilePath, new EmlLoadOptions());
                     // The save is tried up to 10 times with no delay. An IOException is swallowed
                     // silently and leads to the next attempt, while other exceptions are logged
@@ -288,6 +285,7 @@ namespace MSGWriter
                             MessageClass.ObjLogger.Error(" StackTrace:: " + exp.StackTrace);
                         }
                     }
+                    MailMsg.Dispose();
                     if (flag == false)
                     {
                         MessageClass.ObjLogger.Error("*** Failed Export : Mail***** " + DestinationFilePath);
@@ -513,12 +511,12 @@ namespace MSGWriter
                             {
                                 // "In-Reply-To:" contains "Reply-To:", so it is excluded
                                 // explicitly. The list is cleared on every match, which means the
-                                // last Reply-To line wins, and the whole header line including its
-                                // name is added.
+                                // last Reply-To line wins, and the value after the header name is
+                                // added.
                                 if (strHeaders[i].ToLower().Contains(SeparatorReply.ToLower()) && !strHeaders[i].ToLower().Contains(SeparatorInReply.ToLower()))
                                 {
                                     mailMsg.ReplyToList.Clear();
-                                    mailMsg.ReplyToList.Add(strHeaders[i]);
+                                    mailMsg.ReplyToList.Add(strHeaders[i].Substring(strHeaders[i].ToLower().IndexOf(SeparatorReply.ToLower()) + SeparatorReply.Length));
                                 }
                             }
                         }

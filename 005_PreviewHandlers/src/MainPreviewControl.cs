@@ -1055,9 +1055,11 @@ namespace PreviewHandlers
 
             try
             {
-                // Panel cleanup runs whether or not disposing is true. Any exception is ignored so
-                // that base.Dispose always runs.
-                DisposeControls();
+                // Panel cleanup runs only on an explicit Dispose: from a finalizer the child controls
+                // may already be finalized. Any exception is ignored so that base.Dispose always
+                // runs.
+                if (disposing)
+                    DisposeControls();
             }
             catch (Exception)
             {

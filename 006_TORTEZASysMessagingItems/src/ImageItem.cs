@@ -236,7 +236,7 @@ namespace TORTEZA.SysMessagingItems
         internal const string FILL_ORDER_RESERVED = "Reserved";
 
         internal const string GRAY_RESPONSE_UNIT_01 = "0.1";
-        internal const string GRAY_RESPONSE_UNIT_001 = "0.00";
+        internal const string GRAY_RESPONSE_UNIT_001 = "0.01";
         internal const string GRAY_RESPONSE_UNIT_0001 = "0.0001";
         internal const string GRAY_RESPONSE_UNIT_1E05 = "1e-05";
         internal const string GRAY_RESPONSE_UNIT_1E06 = "1e-06";
@@ -751,6 +751,8 @@ namespace TORTEZA.SysMessagingItems
             }
             finally
             {
+                if (imgObj != null)
+                    imgObj.Dispose();
                 imgObj = null;
                 ImageFilePath = null;
             }
@@ -776,8 +778,9 @@ namespace TORTEZA.SysMessagingItems
                     Modified = fileInfo.LastWriteTime.ToString();
 
                     // Either separator ends the folder part, so paths of both kinds of system work.
+                    // A bare file name has an empty folder part.
                     Name = ImageFilePath.Substring(ImageFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
-                    FolderPath = ImageFilePath.Substring(0, ImageFilePath.LastIndexOfAny(new[] { '\\', '/' }));
+                    FolderPath = ImageFilePath.Substring(0, Math.Max(0, ImageFilePath.LastIndexOfAny(new[] { '\\', '/' })));
 
                     Size = fileInfo.Length;
                     // SizeOnDisk is taken as equal to the file length. No cluster rounding is
@@ -827,6 +830,8 @@ namespace TORTEZA.SysMessagingItems
             finally
             {
                 ImageContents = null;
+                if (imgObj != null)
+                    imgObj.Dispose();
                 imgObj = null;
             }
             return itemDet;
@@ -906,8 +911,9 @@ namespace TORTEZA.SysMessagingItems
                                 break;
                             case PropertyTagType.Rational:
                             // Signed rationals go through the same path as unsigned ones. The
-                            // helpers read both 4-byte halves as UInt32, so a negative numerator
-                            // shows as a large positive number.
+                            // helpers read both 4-byte halves as UInt32, except the exposure bias,
+                            // which is read as signed, so other negative numerators show as large
+                            // positive numbers.
                             case PropertyTagType.SRational:
                                 SetSRationalPropertyValue(propertyItem, ref objImageItem);
                                 break;
@@ -998,9 +1004,9 @@ namespace TORTEZA.SysMessagingItems
                 else if (property.Id == (int)PropertyTagId.T6OPTIONS) //0x125 
                     objImageItem.T6Option = GetT6Option(Convert.ToString(value));
                 else if (property.Id == (int)PropertyTagId.IMAGE_HEIGHT) //0x101 
-                    objImageItem.ImageHeight = Convert.ToInt16(value);
+                    objImageItem.ImageHeight = Convert.ToInt32(value);
                 else if (property.Id == (int)PropertyTagId.IMAGE_WIDTH) //0x100 
-                    objImageItem.ImageWidth = Convert.ToInt16(value);
+                    objImageItem.ImageWidth = Convert.ToInt32(value);
                 else if (property.Id == (int)PropertyTagId.EXIFTAGPTR) //0x8769 
                     objImageItem.IFD = Convert.ToString(value);
                 else if (property.Id == (int)PropertyTagId.INTEROP) //0xA005 
@@ -1070,9 +1076,9 @@ namespace TORTEZA.SysMessagingItems
             string result = subFileType.ToString();
 
             //Convert the input decimal to hex for switch case execution
-            var temp = ConvertDecimalToHex(subFileType);
-            // ConvertDecimalToHex gives upper-case digits with no prefix, for example 7 gives "7".
-            // The "0x" is added here to match the case labels.
+            var temp = subFileType.ToString("X");
+            // The hex form has upper-case digits and no prefix, for example 7 gives "7" and -1
+            // gives "FFFFFFFF". The "0x" is added here to match the case labels.
             temp = "0x" + temp;
 
             switch (temp)
@@ -1104,7 +1110,7 @@ namespace TORTEZA.SysMessagingItems
                 case "0x10001":
                     result = NEW_SUBFILE_TYPE_ALTERNATE_REDUCED_RES;
                     break;
-                case "0xffffffff":
+                case "0xFFFFFFFF":
                     result = NEW_SUBFILE_TYPE_INVALID;
                     break;
             }
@@ -1188,11 +1194,8 @@ namespace TORTEZA.SysMessagingItems
             }
             finally
             {
-                if (ms != null)
-                {
-                    ms.Close();
-                    ms = null;
-                }
+                // The stream stays open: the image reads from it for as long as it lives.
+                ms = null;
                 byteArrayIn = null;
             }
 
@@ -1314,10 +1317,7 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        result += bytes.ToString();
-                    }
+                    result = ((double)BitConverter.ToUInt32(bytes, 0) / (double)BitConverter.ToUInt32(bytes, 4)).ToString();
                 }
             }
             catch (Exception ex)
@@ -1441,10 +1441,7 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        strFocalPlaneXResolution = strFocalPlaneXResolution + i;
-                    }
+                    strFocalPlaneXResolution = BitConverter.ToUInt32(bytes, 0) + " / " + BitConverter.ToUInt32(bytes, 4);
                 }
             }
             catch (Exception ex)
@@ -1466,10 +1463,7 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        strFocalPlaneYResolution = strFocalPlaneYResolution + i;
-                    }
+                    strFocalPlaneYResolution = BitConverter.ToUInt32(bytes, 0) + " / " + BitConverter.ToUInt32(bytes, 4);
                 }
             }
             catch (Exception ex)
@@ -1810,8 +1804,7 @@ namespace TORTEZA.SysMessagingItems
         }
 
         /// <summary>
-        /// Raw "numerator / denominator". The halves are read as unsigned, so a negative bias
-        /// stored as a signed rational shows as a large number.
+        /// Raw "numerator / denominator", read as signed, so a bias of -2/3 gives "-2 / 3".
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureBiasValue(byte[] exposureBias)
@@ -1820,8 +1813,8 @@ namespace TORTEZA.SysMessagingItems
 
             try
             {
-                UInt32 exposureBiasNumer = BitConverter.ToUInt32(exposureBias, 0);
-                UInt32 exposureBiasDenom = BitConverter.ToUInt32(exposureBias, 4);
+                Int32 exposureBiasNumer = BitConverter.ToInt32(exposureBias, 0);
+                Int32 exposureBiasDenom = BitConverter.ToInt32(exposureBias, 4);
                 strExposureBiasValue = exposureBiasNumer + " / " + exposureBiasDenom;
 
             }
@@ -3646,7 +3639,7 @@ namespace TORTEZA.SysMessagingItems
             String componentsConfigValue = null;
             try
             {
-                if (componentsConfig[0] == 1)
+                if (componentsConfig[0] != 0)
                 {
                     for (int i = 0; i < componentsConfig.Length; i++)
                     {
@@ -3673,7 +3666,7 @@ namespace TORTEZA.SysMessagingItems
                             case "6":
                                 componentsConfigValue += ",B";
                                 break;
-                            case OTHER:
+                            default:
                                 componentsConfigValue += ",reserved";
                                 break;
                         }

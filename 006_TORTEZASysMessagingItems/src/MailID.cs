@@ -7,7 +7,6 @@ namespace TORTEZA.SysMessagingItems
 {
 	[Serializable]
 	[ProtoContract]
-	[ProtoInclude(11, typeof(GenericItemID))]
 	public class MailID : GenericItemID
 	{
 		[ProtoMember(1)]

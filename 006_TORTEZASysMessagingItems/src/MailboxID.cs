@@ -46,14 +46,19 @@ namespace TORTEZA.SysMessagingItems
 
 			MailboxID objMailBoxID = ( MailboxID )obj;
 			
-			// A null mailbox or reader string on the argument throws here instead of returning
-			// false.
-			if (objMailBoxID.m_strMailboxID.Equals(m_strMailboxID) && objMailBoxID.m_strReaderID.Equals(m_strReaderID))
+			// Null mailbox or reader strings compare as values, so they give false, not an
+			// exception.
+			if (string.Equals(objMailBoxID.m_strMailboxID, m_strMailboxID) && string.Equals(objMailBoxID.m_strReaderID, m_strReaderID))
 			{
 				return true;
 			}
 
 			return false;
+		}
+
+		public override int GetHashCode()
+		{
+			return GetUniqueID().GetHashCode();
 		}
 
 		/// <summary>

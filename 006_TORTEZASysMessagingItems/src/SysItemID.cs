@@ -208,7 +208,7 @@ namespace TORTEZA.SysMessagingItems
             var objId = (AppointmentID)obj;
             // Equality uses only the folder and calendar key. m_strGenericID and
             // m_strUniqueGenericID are ignored.
-            if (m_objFolderID.Equals(objId.m_objFolderID) && objId.strCalendarID.Equals(strCalendarID))
+            if (Equals(m_objFolderID, objId.m_objFolderID) && string.Equals(objId.strCalendarID, strCalendarID))
             {
                 return true;
             }

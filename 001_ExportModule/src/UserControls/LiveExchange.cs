@@ -80,6 +80,7 @@ namespace ExportModule.UserControls
                 {
                     objColor = Color.FromName(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
                 }
+                sysChkUseAdminCredential.ForeColor = objColor;
 
                 // The check box font is always 8.25 pt bold; only the font family comes from XML.
                 sysChkUseAdminCredential.Font = new Font(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
@@ -333,8 +334,8 @@ namespace ExportModule.UserControls
 
         internal void sysTxtActDirIP_Leave(object sender, EventArgs e)
         {
-            // The directory field's result decides the global flags in both directions, so it can
-            // clear a flag that the server field set.
+            // An invalid directory address sets the global flags. A valid one clears them only as
+            // far as the server address and the version are valid too.
             m_bisValidIP = Regex.IsMatch(sysTxtActDirIP.Text, m_strIP_Regx);
 
             if (m_bisValidIP == false || !Regex.IsMatch(sysTxtActDirIP.Text, m_strIP_Regx))
@@ -348,8 +349,8 @@ namespace ExportModule.UserControls
                 sysADIPPicBx.Image = Resources.valid;
 
                 sysLblInvalidIP.Visible = false;
-                Settings.Constant.m_IsExchangeSettingsInvalid = false;
-                Settings.Constant.m_IsInvalidSettings = false;
+                Settings.Constant.m_IsExchangeSettingsInvalid = !Regex.IsMatch(sysTxtServerIP.Text, m_strIP_Regx);
+                Settings.Constant.m_IsInvalidSettings = Settings.Constant.m_IsExchangeSettingsInvalid || comBxExchangeVersion.SelectedIndex == 0;
             }
         }
 

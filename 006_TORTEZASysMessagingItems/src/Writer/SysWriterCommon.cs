@@ -43,7 +43,8 @@ namespace TORTEZA.Writer.SysWriterCommon
 
         public enum ECreationDisposition : uint
         {
-            CreateAlways = 2
+            CreateAlways = 2,
+            OpenAlways = 4
         }
 
         [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
