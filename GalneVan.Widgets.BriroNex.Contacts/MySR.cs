@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using System.Runtime.CompilerServices;
 
 namespace GalneVan.Widgets.BriroNex.Contacts
 {
@@ -10,7 +9,6 @@ namespace GalneVan.Widgets.BriroNex.Contacts
     /// </summary>
     public class MySR : ToolStripSystemRenderer
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MySR()
         {
         }
@@ -19,7 +17,6 @@ namespace GalneVan.Widgets.BriroNex.Contacts
         /// Empty override replaces the system renderer's border drawing, so strips get no border;
         /// other system-style painting stays.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
         {
 

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace SelriVel.UI.MailPreview.Forms
 {
@@ -9,7 +8,6 @@ namespace SelriVel.UI.MailPreview.Forms
 
         #region Windows Form Designer generated code
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.pnlBack = new System.Windows.Forms.Panel();

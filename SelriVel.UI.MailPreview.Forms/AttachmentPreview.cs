@@ -7,7 +7,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Security.AccessControl;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using iTextSharp.text.pdf;
 using Microsoft.Win32;
 using System.Collections.Specialized;
@@ -43,7 +42,6 @@ namespace SelriVel.UI.MailPreview.Forms
         /// <summary>
         /// Constructor
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AttachmentPreview(string SelectedAttachmentName
             , string AttachmentPath 
             , MailControl.PreviewAttachmentInControl prevAttachInControl,
@@ -91,7 +89,6 @@ namespace SelriVel.UI.MailPreview.Forms
         /// calling from advanced preview control
         /// </summary>
         /// <param name="pAttachmentPreviewParams"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AttachmentPreview(
             attachmentPreviewParams pAttachmentPreviewParams)
         {
@@ -141,7 +138,6 @@ namespace SelriVel.UI.MailPreview.Forms
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string RemoveInvalidCharsFromFileName(string filename)
         {
             string sanitisedNamePart = filename;
@@ -178,7 +174,6 @@ namespace SelriVel.UI.MailPreview.Forms
         }
         #endregion
         #region METHODS
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void Registar_Dlls(string filePath)
         {
             try
@@ -203,19 +198,16 @@ namespace SelriVel.UI.MailPreview.Forms
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AttachmentPreview_Load(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void webBrowser_AttachmentPreview_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // The form is re-enabled only once the document has finished loading.
             this.Enabled = true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_objBrowser_Navigated(object sender, WebBrowserNavigatedEventArgs e)
         {
 
@@ -224,7 +216,6 @@ namespace SelriVel.UI.MailPreview.Forms
         /// <summary>
         /// Writes the no preview available image to the application folder
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CreateNOpreviewAvailable()
         {
             byte[] bytFileBytes = null;
@@ -250,7 +241,6 @@ namespace SelriVel.UI.MailPreview.Forms
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void showProcess()
         {
             try
@@ -264,7 +254,6 @@ namespace SelriVel.UI.MailPreview.Forms
         }
 
         #region Office related
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private MSOfficeFileDetails GetMSOfficeFileVersionAndType(string FilePath)
         {
             // The table is rebuilt on every call. Keys must be unique and lowercase, because Add
@@ -338,7 +327,6 @@ namespace SelriVel.UI.MailPreview.Forms
         /// </summary>
         /// <param name="FilePath"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsFileOfTypeMSOffice(string FilePath)
         {
             // This list has to match the keys in GetMSOfficeFileVersionAndType, or the two checks
@@ -387,7 +375,6 @@ namespace SelriVel.UI.MailPreview.Forms
         #endregion
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DisposeMembers()
         {
             try
@@ -416,7 +403,6 @@ namespace SelriVel.UI.MailPreview.Forms
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private OfficeComponent GetOfficeComponentPath(OfficeComponent p_officeComponent)
         {
             string OfficePath = string.Empty;
@@ -533,7 +519,6 @@ namespace SelriVel.UI.MailPreview.Forms
             return OfficeComponent.NONE;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void webBrowser_AttachmentPreview_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
             try
@@ -560,7 +545,6 @@ namespace SelriVel.UI.MailPreview.Forms
             internal OfficeComponent word;
             internal OfficeComponent excel;
             internal OfficeComponent ppt;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             internal OfficeComponentVersion(OfficeComponent word, OfficeComponent excel, OfficeComponent ppt)
             {
                 this.word = word;
@@ -599,7 +583,6 @@ namespace SelriVel.UI.MailPreview.Forms
             /// This default is always replaced by the constructor argument.
             /// </summary>
             internal OfficeComponent OfficeVersion = OfficeComponent.EXCEL2007ORABOVE;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             internal MSOfficeFileDetails(string ext, MSOfficeFileType filetype, OfficeComponent officeVer)
             {
                 this.extension = ext;
@@ -609,7 +592,6 @@ namespace SelriVel.UI.MailPreview.Forms
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AttachmentPreview_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
@@ -627,7 +609,6 @@ namespace SelriVel.UI.MailPreview.Forms
         Event_Attachment_ReturnParams returnParams;
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AttachmentPreview_Shown(object sender, EventArgs e)
         {
             #region Shown code
@@ -781,7 +762,6 @@ namespace SelriVel.UI.MailPreview.Forms
         /// <summary>
         /// Email object preview by parameter change
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void previewByObject()
         {
             PreviewParam objPreviewParam=null;
@@ -825,7 +805,6 @@ namespace SelriVel.UI.MailPreview.Forms
                 MessageClass.m_objLogFile.LogError(CLASS_NAME, " ==> previewByObject ", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

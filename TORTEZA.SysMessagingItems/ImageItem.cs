@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Logger;
 
@@ -311,16 +310,16 @@ namespace TORTEZA.SysMessagingItems
         private string m_Contrast;
 
         private string m_BitsPerSample;
-        public string BitsPerSample { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_BitsPerSample; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_BitsPerSample = value; } }
+        public string BitsPerSample { get { return m_BitsPerSample; } internal set { m_BitsPerSample = value; } }
         private int m_CellHeight;
         private int m_CellWidth;
         private string m_CustomRendered;
 
         private string m_Compression;
 
-        public string Compression { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Compression; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Compression = value; } }
+        public string Compression { get { return m_Compression; } internal set { m_Compression = value; } }
         private string m_Saturation;
-        public string Saturation { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Saturation; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Saturation = value; } }
+        public string Saturation { get { return m_Saturation; } internal set { m_Saturation = value; } }
 
         private string m_FNumber;
         private string m_Copyright;
@@ -440,133 +439,132 @@ namespace TORTEZA.SysMessagingItems
         private string m_ExposureIndex;
         private string m_PixelYDimension;
 
-        public string Artist { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Artist; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Artist = value; } }
-        public string Contrast { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Contrast; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Contrast = value; } }
-        public int CellHeight { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CellHeight; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CellHeight = value; } }
-        public int CellWidth { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CellWidth; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CellWidth = value; } }
-        public string CustomRendered { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CustomRendered; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CustomRendered = value; } }
-        public string FNumber { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FNumber; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FNumber = value; } }
-        public string Copyright { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Copyright; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Copyright = value; } }
-        public string DateTime { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_DateTime; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_DateTime = value; } }
-        public string CameraMake { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CameraMake; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CameraMake = value; } }
-        public string CameraModel { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CameraModel; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CameraModel = value; } }
-        public string WhiteBalance { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_WhiteBalance; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_WhiteBalance = value; } }
-        public string Aperture { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Aperture; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Aperture = value; } }
-        public string Brightness { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Brightness; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Brightness = value; } }
-        public string ColorSpace { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ColorSpace; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ColorSpace = value; } }
-        public string CompressedBitsPerPixel { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_CompressedBitsPerPixel; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_CompressedBitsPerPixel = value; } }
-        public string ComponentsConfiguration { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ComponentsConfiguration; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ComponentsConfiguration = value; } }
-        public string DateTimeDigitized { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_DateTimeDigitized; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_DateTimeDigitized = value; } }
-        public string SubSecTimeDigitized { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SubSecTimeDigitized; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SubSecTimeDigitized = value; } }
-        public string DateTimeOriginal { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_DateTimeOriginal; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_DateTimeOriginal = value; } }
-        public string SubSecTimeOriginal { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SubSecTimeOriginal; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SubSecTimeOriginal = value; } }
-        public string SubSecTime { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SubSecTime; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SubSecTime = value; } }
-        public string ExposureBiasValue { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExposureBiasValue; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExposureBiasValue = value; } }
-        public string ExposureIndex { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExposureIndex; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExposureIndex = value; } }
-        public string ExposureProgram { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExposureProgram; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExposureProgram = value; } }
-        public string ExposureTime { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExposureTime; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExposureTime = value; } }
-        public string FileSource { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FileSource; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FileSource = value; } }
-        public string GainControl { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GainControl; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GainControl = value; } }
-        public string FlashStatus { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Flash; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Flash = value; } }
-        public string FlashEnergy { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FlashEngery; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FlashEngery = value; } }
-        public string FocalLength { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FocalLength; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FocalLength = value; } }
-        public string FocalPlaneResolutionUnit { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FocalPlaneResolutionUnit; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FocalPlaneResolutionUnit = value; } }
-        public string FocalPlaneXResolution { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FocalPlaneXResolution; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FocalPlaneXResolution = value; } }
-        public string FocalPlaneYResolution { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FocalPlaneYResolution; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FocalPlaneYResolution = value; } }
-        public string FlashpixVersion { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FlashpixVersion; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FlashpixVersion = value; } }
-        public string IFD { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_IFD; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_IFD = value; } }
-        public string Interop { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Interop; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Interop = value; } }
-        public string ISOSpeedRatings { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ISOSpeedRatings; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ISOSpeedRatings = value; } }
-        public string LightSource { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_LightSource; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_LightSource = value; } }
-        public string MakerNote { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_MakerNote; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_MakerNote = value; } }
-        public string MaxApertureValue { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_MaxApertureValue; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_MaxApertureValue = value; } }
-        public string MeteringMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_MeteringMode; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_MeteringMode = value; } }
-        public string PixelXDimension { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_PixelXDimension; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_PixelXDimension = value; } }
-        public string PixelYDimension { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_PixelYDimension; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_PixelYDimension = value; } }
-        public string RelatedSoundFile { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_RelatedSoundFile; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_RelatedSoundFile = value; } }
-        public string SceneType { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SceneType; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SceneType = value; } }
-        public string SensingMethod { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SensingMethod; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SensingMethod = value; } }
-        public string ShutterSpeedValue { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ShutterSpeedValue; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ShutterSpeedValue = value; } }
-        public string SpectralSensitivity { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SpectralSensitivity; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SpectralSensitivity = value; } }
-        public string SubjectDistance { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SubjectDistance; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SubjectDistance = value; } }
-        public string SubjectLocation { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SubjectLocation; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SubjectLocation = value; } }
-        public string UserComment { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_UserComment; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_UserComment = value; } }
-        public string ExifVersion { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExifVersion; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExifVersion = value; } }
-        public string ExtraSamples { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ExtraSamples; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ExtraSamples = value; } }
-        public string FillOrder { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_FillOrder; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_FillOrder = value; } }
-        public string GPSAltitude { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSAltitude; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSAltitude = value; } }
-        public string GPSAltitudeRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSAltitudeRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSAltitudeRef = value; } }
-        public string GPSDestBearing { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestBearing; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestBearing = value; } }
-        public string GPSDestBearingRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestBearingRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestBearingRef = value; } }
-        public string GPSDestDistance { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestDistance; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestDistance = value; } }
-        public string GPSDestDistanceRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestDistanceRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestDistanceRef = value; } }
-        public string GPSDestLatitude { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestLatitude; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestLatitude = value; } }
-        public string GPSDestLatitudeRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestLatitudeRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestLatitudeRef = value; } }
-        public string GPSDestLongitude { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestLongitude; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestLongitude = value; } }
-        public string GPSDestLongitudeRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDestLongitudeRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDestLongitudeRef = value; } }
-        public string GPSDOP { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDOP; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDOP = value; } }
-        public string GPSMeasureMode { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSMeasureMode; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSMeasureMode = value; } }
-        public string GPSStatus { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSStatus; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSStatus = value; } }
-        public string GPSTimeStamp { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSTimeStamp; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSTimeStamp = value; } }
-        public string GpsIFD { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GpsIFD; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GpsIFD = value; } }
-        public string GPSImgDirection { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSImgDirection; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSImgDirection = value; } }
-        public string GPSImgDirectionRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSImgDirectionRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSImgDirectionRef = value; } }
-        public string GpsLatitude { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GpsLatitude; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GpsLatitude = value; } }
-        public string GPSLatitudeRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSLatitudeRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSLatitudeRef = value; } }
-        public string GPSLongitude { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSLongitude; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSLongitude = value; } }
-        public string GpsLongitudeRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GpsLongitudeRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GpsLongitudeRef = value; } }
-        public string GPSMapDatum { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSMapDatum; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSMapDatum = value; } }
-        public string GPSSpeed { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSSpeed; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSSpeed = value; } }
-        public string GPSSpeedRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSSpeedRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSSpeedRef = value; } }
-        public string GPSTrack { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSTrack; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSTrack = value; } }
-        public string GPSTrackRef { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSTrackRef; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSTrackRef = value; } }
-        public string GPSVersion { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSVersion; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSVersion = value; } }
-        public string GrayResponseUnit { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GrayResponseUnit; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GrayResponseUnit = value; } }
-        public string GPSDifferential { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDifferential; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDifferential = value; } }
-        public string GPSDateStamp { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_GPSDateStamp; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_GPSDateStamp = value; } }
-        public string HalftoneHints { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_HalftoneHints; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_HalftoneHints = value; } }
-        public string HostComputer { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_HostComputer; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_HostComputer = value; } }
-        public string ImageDescription { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ImageDescription; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ImageDescription = value; } }
-        public int ImageHeight { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ImageHeight; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ImageHeight = value; } }
-        public int ImageWidth { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ImageWidth; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ImageWidth = value; } }
-        public string InkNames { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_InkNames; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_InkNames = value; } }
-        public string Inkset { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_InkSet; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_InkSet = value; } }
-        public string JPEGProc { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_JPEGProc; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_JPEGProc = value; } }
-        public string JPEGRestartInterval { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_JPEGRestartInterval; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_JPEGRestartInterval = value; } }
-        public string NewSubfileType { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_NewSubfileType; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_NewSubfileType = value; } }
-        public string NumberOfInks { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_NumberOfInks; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_NumberOfInks = value; } }
-        public string Orientation { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Orientation; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Orientation = value; } }
-        public string PhotometricInterp { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_PhotometricInterp; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_PhotometricInterp = value; } }
-        public string PlanarConfig { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_PlanarConfig; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_PlanarConfig = value; } }
-        public string Predictor { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Predictor; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Predictor = value; } }
-        public string ResolutionUnit { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ResolutionUnit; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ResolutionUnit = value; } }
-        public string RowsPerStrip { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_RowsPerStrip; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_RowsPerStrip = value; } }
-        public string SampleFormat { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SampleFormat; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SampleFormat = value; } }
-        public string SamplesPerPixel { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SamplesPerPixel; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SamplesPerPixel = value; } }
-        public string SMaxSampleValue { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SMaxSampleValue; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SMaxSampleValue = value; } }
-        public string SMinSampleValue { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SMinSampleValue; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SMinSampleValue = value; } }
-        public string SoftwareUsed { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SoftwareUsed; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SoftwareUsed = value; } }
-        public string StripBytesCount { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_StripBytesCount; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_StripBytesCount = value; } }
-        public string StripOffsets { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_StripOffsets; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_StripOffsets = value; } }
-        public string SceneCaptureType { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_SceneCaptureType; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_SceneCaptureType = value; } }
-        public string Sharpness { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_Sharpness; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_Sharpness = value; } }
-        public string T4Option { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_T4Option; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_T4Option = value; } }
-        public string T6Option { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_T6Option; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_T6Option = value; } }
-        public string TargetPrinter { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TargetPrinter; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TargetPrinter = value; } }
-        public string ThreshHolding { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_ThreshHolding; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_ThreshHolding = value; } }
-        public string TileByteCounts { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TileByteCounts; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TileByteCounts = value; } }
-        public string TileLength { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TileLength; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TileLength = value; } }
-        public string TileOffset { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TileOffset; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TileOffset = value; } }
-        public string TileWidth { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TileWidth; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TileWidth = value; } }
-        public string TransferRange { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TransferRange; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_TransferRange = value; } }
-        public string YCbCrPositioning { [MethodImpl(MethodImplOptions.NoInlining)] get { return m_YCbCrPositioning; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { m_YCbCrPositioning = value; } }
+        public string Artist { get { return m_Artist; } internal set { m_Artist = value; } }
+        public string Contrast { get { return m_Contrast; } internal set { m_Contrast = value; } }
+        public int CellHeight { get { return m_CellHeight; } internal set { m_CellHeight = value; } }
+        public int CellWidth { get { return m_CellWidth; } internal set { m_CellWidth = value; } }
+        public string CustomRendered { get { return m_CustomRendered; } internal set { m_CustomRendered = value; } }
+        public string FNumber { get { return m_FNumber; } internal set { m_FNumber = value; } }
+        public string Copyright { get { return m_Copyright; } internal set { m_Copyright = value; } }
+        public string DateTime { get { return m_DateTime; } internal set { m_DateTime = value; } }
+        public string CameraMake { get { return m_CameraMake; } internal set { m_CameraMake = value; } }
+        public string CameraModel { get { return m_CameraModel; } internal set { m_CameraModel = value; } }
+        public string WhiteBalance { get { return m_WhiteBalance; } internal set { m_WhiteBalance = value; } }
+        public string Aperture { get { return m_Aperture; } internal set { m_Aperture = value; } }
+        public string Brightness { get { return m_Brightness; } internal set { m_Brightness = value; } }
+        public string ColorSpace { get { return m_ColorSpace; } internal set { m_ColorSpace = value; } }
+        public string CompressedBitsPerPixel { get { return m_CompressedBitsPerPixel; } internal set { m_CompressedBitsPerPixel = value; } }
+        public string ComponentsConfiguration { get { return m_ComponentsConfiguration; } internal set { m_ComponentsConfiguration = value; } }
+        public string DateTimeDigitized { get { return m_DateTimeDigitized; } internal set { m_DateTimeDigitized = value; } }
+        public string SubSecTimeDigitized { get { return m_SubSecTimeDigitized; } internal set { m_SubSecTimeDigitized = value; } }
+        public string DateTimeOriginal { get { return m_DateTimeOriginal; } internal set { m_DateTimeOriginal = value; } }
+        public string SubSecTimeOriginal { get { return m_SubSecTimeOriginal; } internal set { m_SubSecTimeOriginal = value; } }
+        public string SubSecTime { get { return m_SubSecTime; } internal set { m_SubSecTime = value; } }
+        public string ExposureBiasValue { get { return m_ExposureBiasValue; } internal set { m_ExposureBiasValue = value; } }
+        public string ExposureIndex { get { return m_ExposureIndex; } internal set { m_ExposureIndex = value; } }
+        public string ExposureProgram { get { return m_ExposureProgram; } internal set { m_ExposureProgram = value; } }
+        public string ExposureTime { get { return m_ExposureTime; } internal set { m_ExposureTime = value; } }
+        public string FileSource { get { return m_FileSource; } internal set { m_FileSource = value; } }
+        public string GainControl { get { return m_GainControl; } internal set { m_GainControl = value; } }
+        public string FlashStatus { get { return m_Flash; } internal set { m_Flash = value; } }
+        public string FlashEnergy { get { return m_FlashEngery; } internal set { m_FlashEngery = value; } }
+        public string FocalLength { get { return m_FocalLength; } internal set { m_FocalLength = value; } }
+        public string FocalPlaneResolutionUnit { get { return m_FocalPlaneResolutionUnit; } internal set { m_FocalPlaneResolutionUnit = value; } }
+        public string FocalPlaneXResolution { get { return m_FocalPlaneXResolution; } internal set { m_FocalPlaneXResolution = value; } }
+        public string FocalPlaneYResolution { get { return m_FocalPlaneYResolution; } internal set { m_FocalPlaneYResolution = value; } }
+        public string FlashpixVersion { get { return m_FlashpixVersion; } internal set { m_FlashpixVersion = value; } }
+        public string IFD { get { return m_IFD; } internal set { m_IFD = value; } }
+        public string Interop { get { return m_Interop; } internal set { m_Interop = value; } }
+        public string ISOSpeedRatings { get { return m_ISOSpeedRatings; } internal set { m_ISOSpeedRatings = value; } }
+        public string LightSource { get { return m_LightSource; } internal set { m_LightSource = value; } }
+        public string MakerNote { get { return m_MakerNote; } internal set { m_MakerNote = value; } }
+        public string MaxApertureValue { get { return m_MaxApertureValue; } internal set { m_MaxApertureValue = value; } }
+        public string MeteringMode { get { return m_MeteringMode; } internal set { m_MeteringMode = value; } }
+        public string PixelXDimension { get { return m_PixelXDimension; } internal set { m_PixelXDimension = value; } }
+        public string PixelYDimension { get { return m_PixelYDimension; } internal set { m_PixelYDimension = value; } }
+        public string RelatedSoundFile { get { return m_RelatedSoundFile; } internal set { m_RelatedSoundFile = value; } }
+        public string SceneType { get { return m_SceneType; } internal set { m_SceneType = value; } }
+        public string SensingMethod { get { return m_SensingMethod; } internal set { m_SensingMethod = value; } }
+        public string ShutterSpeedValue { get { return m_ShutterSpeedValue; } internal set { m_ShutterSpeedValue = value; } }
+        public string SpectralSensitivity { get { return m_SpectralSensitivity; } internal set { m_SpectralSensitivity = value; } }
+        public string SubjectDistance { get { return m_SubjectDistance; } internal set { m_SubjectDistance = value; } }
+        public string SubjectLocation { get { return m_SubjectLocation; } internal set { m_SubjectLocation = value; } }
+        public string UserComment { get { return m_UserComment; } internal set { m_UserComment = value; } }
+        public string ExifVersion { get { return m_ExifVersion; } internal set { m_ExifVersion = value; } }
+        public string ExtraSamples { get { return m_ExtraSamples; } internal set { m_ExtraSamples = value; } }
+        public string FillOrder { get { return m_FillOrder; } internal set { m_FillOrder = value; } }
+        public string GPSAltitude { get { return m_GPSAltitude; } internal set { m_GPSAltitude = value; } }
+        public string GPSAltitudeRef { get { return m_GPSAltitudeRef; } internal set { m_GPSAltitudeRef = value; } }
+        public string GPSDestBearing { get { return m_GPSDestBearing; } internal set { m_GPSDestBearing = value; } }
+        public string GPSDestBearingRef { get { return m_GPSDestBearingRef; } internal set { m_GPSDestBearingRef = value; } }
+        public string GPSDestDistance { get { return m_GPSDestDistance; } internal set { m_GPSDestDistance = value; } }
+        public string GPSDestDistanceRef { get { return m_GPSDestDistanceRef; } internal set { m_GPSDestDistanceRef = value; } }
+        public string GPSDestLatitude { get { return m_GPSDestLatitude; } internal set { m_GPSDestLatitude = value; } }
+        public string GPSDestLatitudeRef { get { return m_GPSDestLatitudeRef; } internal set { m_GPSDestLatitudeRef = value; } }
+        public string GPSDestLongitude { get { return m_GPSDestLongitude; } internal set { m_GPSDestLongitude = value; } }
+        public string GPSDestLongitudeRef { get { return m_GPSDestLongitudeRef; } internal set { m_GPSDestLongitudeRef = value; } }
+        public string GPSDOP { get { return m_GPSDOP; } internal set { m_GPSDOP = value; } }
+        public string GPSMeasureMode { get { return m_GPSMeasureMode; } internal set { m_GPSMeasureMode = value; } }
+        public string GPSStatus { get { return m_GPSStatus; } internal set { m_GPSStatus = value; } }
+        public string GPSTimeStamp { get { return m_GPSTimeStamp; } internal set { m_GPSTimeStamp = value; } }
+        public string GpsIFD { get { return m_GpsIFD; } internal set { m_GpsIFD = value; } }
+        public string GPSImgDirection { get { return m_GPSImgDirection; } internal set { m_GPSImgDirection = value; } }
+        public string GPSImgDirectionRef { get { return m_GPSImgDirectionRef; } internal set { m_GPSImgDirectionRef = value; } }
+        public string GpsLatitude { get { return m_GpsLatitude; } internal set { m_GpsLatitude = value; } }
+        public string GPSLatitudeRef { get { return m_GPSLatitudeRef; } internal set { m_GPSLatitudeRef = value; } }
+        public string GPSLongitude { get { return m_GPSLongitude; } internal set { m_GPSLongitude = value; } }
+        public string GpsLongitudeRef { get { return m_GpsLongitudeRef; } internal set { m_GpsLongitudeRef = value; } }
+        public string GPSMapDatum { get { return m_GPSMapDatum; } internal set { m_GPSMapDatum = value; } }
+        public string GPSSpeed { get { return m_GPSSpeed; } internal set { m_GPSSpeed = value; } }
+        public string GPSSpeedRef { get { return m_GPSSpeedRef; } internal set { m_GPSSpeedRef = value; } }
+        public string GPSTrack { get { return m_GPSTrack; } internal set { m_GPSTrack = value; } }
+        public string GPSTrackRef { get { return m_GPSTrackRef; } internal set { m_GPSTrackRef = value; } }
+        public string GPSVersion { get { return m_GPSVersion; } internal set { m_GPSVersion = value; } }
+        public string GrayResponseUnit { get { return m_GrayResponseUnit; } internal set { m_GrayResponseUnit = value; } }
+        public string GPSDifferential { get { return m_GPSDifferential; } internal set { m_GPSDifferential = value; } }
+        public string GPSDateStamp { get { return m_GPSDateStamp; } internal set { m_GPSDateStamp = value; } }
+        public string HalftoneHints { get { return m_HalftoneHints; } internal set { m_HalftoneHints = value; } }
+        public string HostComputer { get { return m_HostComputer; } internal set { m_HostComputer = value; } }
+        public string ImageDescription { get { return m_ImageDescription; } internal set { m_ImageDescription = value; } }
+        public int ImageHeight { get { return m_ImageHeight; } internal set { m_ImageHeight = value; } }
+        public int ImageWidth { get { return m_ImageWidth; } internal set { m_ImageWidth = value; } }
+        public string InkNames { get { return m_InkNames; } internal set { m_InkNames = value; } }
+        public string Inkset { get { return m_InkSet; } internal set { m_InkSet = value; } }
+        public string JPEGProc { get { return m_JPEGProc; } internal set { m_JPEGProc = value; } }
+        public string JPEGRestartInterval { get { return m_JPEGRestartInterval; } internal set { m_JPEGRestartInterval = value; } }
+        public string NewSubfileType { get { return m_NewSubfileType; } internal set { m_NewSubfileType = value; } }
+        public string NumberOfInks { get { return m_NumberOfInks; } internal set { m_NumberOfInks = value; } }
+        public string Orientation { get { return m_Orientation; } internal set { m_Orientation = value; } }
+        public string PhotometricInterp { get { return m_PhotometricInterp; } internal set { m_PhotometricInterp = value; } }
+        public string PlanarConfig { get { return m_PlanarConfig; } internal set { m_PlanarConfig = value; } }
+        public string Predictor { get { return m_Predictor; } internal set { m_Predictor = value; } }
+        public string ResolutionUnit { get { return m_ResolutionUnit; } internal set { m_ResolutionUnit = value; } }
+        public string RowsPerStrip { get { return m_RowsPerStrip; } internal set { m_RowsPerStrip = value; } }
+        public string SampleFormat { get { return m_SampleFormat; } internal set { m_SampleFormat = value; } }
+        public string SamplesPerPixel { get { return m_SamplesPerPixel; } internal set { m_SamplesPerPixel = value; } }
+        public string SMaxSampleValue { get { return m_SMaxSampleValue; } internal set { m_SMaxSampleValue = value; } }
+        public string SMinSampleValue { get { return m_SMinSampleValue; } internal set { m_SMinSampleValue = value; } }
+        public string SoftwareUsed { get { return m_SoftwareUsed; } internal set { m_SoftwareUsed = value; } }
+        public string StripBytesCount { get { return m_StripBytesCount; } internal set { m_StripBytesCount = value; } }
+        public string StripOffsets { get { return m_StripOffsets; } internal set { m_StripOffsets = value; } }
+        public string SceneCaptureType { get { return m_SceneCaptureType; } internal set { m_SceneCaptureType = value; } }
+        public string Sharpness { get { return m_Sharpness; } internal set { m_Sharpness = value; } }
+        public string T4Option { get { return m_T4Option; } internal set { m_T4Option = value; } }
+        public string T6Option { get { return m_T6Option; } internal set { m_T6Option = value; } }
+        public string TargetPrinter { get { return m_TargetPrinter; } internal set { m_TargetPrinter = value; } }
+        public string ThreshHolding { get { return m_ThreshHolding; } internal set { m_ThreshHolding = value; } }
+        public string TileByteCounts { get { return m_TileByteCounts; } internal set { m_TileByteCounts = value; } }
+        public string TileLength { get { return m_TileLength; } internal set { m_TileLength = value; } }
+        public string TileOffset { get { return m_TileOffset; } internal set { m_TileOffset = value; } }
+        public string TileWidth { get { return m_TileWidth; } internal set { m_TileWidth = value; } }
+        public string TransferRange { get { return m_TransferRange; } internal set { m_TransferRange = value; } }
+        public string YCbCrPositioning { get { return m_YCbCrPositioning; } internal set { m_YCbCrPositioning = value; } }
 
         /// <summary>
         /// Copies every metadata field from another ImageItem. The strings are shared, not
         /// duplicated. Returns false for null, and also for an object of another type, because the
         /// cast throws and the catch logs it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Clone(object source)
         {
             try
@@ -728,7 +726,6 @@ namespace TORTEZA.SysMessagingItems
         /// returns a new item with the parsed tags. Returns null for a null or empty path, or when
         /// loading fails.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageItem GetImageItem(string ImageFilePath)
         {
             ImageItem itemDet = null;
@@ -764,7 +761,6 @@ namespace TORTEZA.SysMessagingItems
         /// The path is split on the last backslash or slash. For "C:\\pics\\a.jpg", Name is "a.jpg" and
         /// FolderPath is "C:\\pics".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetFileProperties(string ImageFilePath)
         {
             FileInfo fileInfo = null;
@@ -805,7 +801,6 @@ namespace TORTEZA.SysMessagingItems
         /// details are set, so Size comes from re-encoding the image inside GetImageMetaData.
         /// Returns null for null or empty input, or for bytes that do not decode.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageItem GetImageItem(byte[] ImageContents)
         {
             ImageItem itemDet = null;
@@ -841,7 +836,6 @@ namespace TORTEZA.SysMessagingItems
         /// Parses an image the caller already holds. The caller keeps ownership of the image.
         /// Returns null when the image is null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageItem GetImageItem(System.Drawing.Image Image)
         {
             ImageItem itemDet = null;
@@ -869,7 +863,6 @@ namespace TORTEZA.SysMessagingItems
         /// setter. Tag values go on the returned new object. Type and Size are set on this
         /// instance.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private ImageItem GetImageMetaData(System.Drawing.Image img)
         {
             ImageItem objImageItem = new ImageItem();
@@ -951,7 +944,6 @@ namespace TORTEZA.SysMessagingItems
         /// Returns the length of the image re-encoded in its own raw format. This can differ from
         /// the original file length. Returns 0 if saving fails.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private System.Int64 GetFileSize(System.Drawing.Image img)
         {
             MemoryStream memStrm = null;
@@ -983,7 +975,6 @@ namespace TORTEZA.SysMessagingItems
         /// field matching the tag id. Only the first element of a multi-value tag, such as several
         /// strip offsets, is kept.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSlongInt32PropertyValue(ImageItem objImageItem, PropertyItem property)
         {
             try
@@ -1027,7 +1018,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Translates the T6 options code to text. Any code other than "1" is returned unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetT6Option(string opt)
         {
             var temp = opt;
@@ -1045,7 +1035,6 @@ namespace TORTEZA.SysMessagingItems
         /// Translates the T4 options code. Codes outside 0 to 2 are returned as the plain number
         /// string.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetT4Option(string opt)
         {
             var temp = opt;
@@ -1069,7 +1058,6 @@ namespace TORTEZA.SysMessagingItems
         /// read like the tag's flag values. For example, 65537 becomes "10001" and matches
         /// "0x10001". Values with no match are returned in decimal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetNewSubFileType(int subFileType)
         {
             //Output value of this method
@@ -1121,7 +1109,6 @@ namespace TORTEZA.SysMessagingItems
         /// Translates the JPEG process code. Only 1 and 14 are named; anything else is returned as
         /// given.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetJPEGProc(string proc)
         {
             var temp = proc;
@@ -1141,7 +1128,6 @@ namespace TORTEZA.SysMessagingItems
         /// Maps the Int32 colour-space tag codes 0 to 4 to names. Both this and GetColorSpaceString
         /// write ColorSpace, so whichever tag is read last wins.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetColorSpace(string ColorSpace)
         {
             //In case no match found, return the value itself.
@@ -1178,7 +1164,6 @@ namespace TORTEZA.SysMessagingItems
         /// Decodes an image from bytes through a MemoryStream. Returns null and logs when the bytes
         /// are not a format GDI+ can read.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private System.Drawing.Image byteArrayToImage(byte[] byteArrayIn)
         {
             MemoryStream ms = null;
@@ -1206,7 +1191,6 @@ namespace TORTEZA.SysMessagingItems
         /// Only the first byte counts. 0 gives above sea level, 1 gives below. Any other value
         /// gives null, and an empty array throws and is logged, which also gives null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSAltitudeRef(byte[] bytes)
         {
             string GetGPSAltitudeRefString = null;
@@ -1237,7 +1221,6 @@ namespace TORTEZA.SysMessagingItems
         /// the denominator from bytes 4 to 7 as little-endian UInt32. A value shorter than 8 bytes
         /// throws and is logged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSRationalPropertyValue(System.Drawing.Imaging.PropertyItem property, ref ImageItem objImageItem)
         {
             try
@@ -1309,7 +1292,6 @@ namespace TORTEZA.SysMessagingItems
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureIndex(byte[] bytes)
         {
             string result = null;
@@ -1327,7 +1309,6 @@ namespace TORTEZA.SysMessagingItems
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDestinationLatitude(byte[] bytes)
         {
             string latitudeVal = null;
@@ -1365,7 +1346,6 @@ namespace TORTEZA.SysMessagingItems
         /// Divides the rational as doubles. A zero denominator does not throw: 5/0 gives "∞" and
         /// 0/0 gives "NaN", using the current culture's formatting.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSubjectDistance(byte[] subjectDistBytes)
         {
             string strSubjectDistance = null;
@@ -1390,7 +1370,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Shown as an APEX value. For example, 7/1 gives "AV = 7 APEX".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetShutterSpeed(byte[] ShutterBytes)
         {
             string shutterSpeed = null;
@@ -1415,7 +1394,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Returns the quotient as plain text. For example, 50/10 gives "5".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetBeamCandlePowerSeconds(byte[] bytes)
         {
             string strCandlePowerSeconds = null;
@@ -1433,7 +1411,6 @@ namespace TORTEZA.SysMessagingItems
             return strCandlePowerSeconds;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFocalPlaneXResolution(byte[] bytes)
         {
             string strFocalPlaneXResolution = null;
@@ -1455,7 +1432,6 @@ namespace TORTEZA.SysMessagingItems
             return strFocalPlaneXResolution;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFocalPlaneYResolution(byte[] bytes)
         {
             string strFocalPlaneYResolution = null;
@@ -1481,7 +1457,6 @@ namespace TORTEZA.SysMessagingItems
         /// Leaves the rational unreduced as "numerator / denominator". For example, 1250/100 gives
         /// "1250 / 100".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDestinationDistance(byte[] bytes)
         {
             string strDestinationDistance = null;
@@ -1507,7 +1482,6 @@ namespace TORTEZA.SysMessagingItems
         /// Same raw "numerator / denominator" form as the other GPS rationals. Errors are logged
         /// under the name GetGPSTrack.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDestBearing(byte[] bytes)
         {
             string strDestinationBearing = null;
@@ -1533,7 +1507,6 @@ namespace TORTEZA.SysMessagingItems
         /// Raw rational form. For example, 27150/100 gives "27150 / 100". Errors are logged under
         /// the name GetGPSTrack.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSImgDirection(byte[] bytes)
         {
             string strimageDirection = null;
@@ -1559,7 +1532,6 @@ namespace TORTEZA.SysMessagingItems
         /// Raw rational form with no division, so a zero denominator is shown as it is rather than
         /// causing an error.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSTrack(byte[] bytes)
         {
             string strGpsTrack = null;
@@ -1584,7 +1556,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Raw rational form. The unit comes from GPSSpeedRef, which is read separately.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSSpeed(byte[] bytes)
         {
             string strGpsSpeed = null;
@@ -1609,7 +1580,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Raw rational form of the GPS precision value. For example, 25/10 gives "25 / 10".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDOP(byte[] bytes)
         {
             string strMeasurementPrecision = null;
@@ -1631,7 +1601,6 @@ namespace TORTEZA.SysMessagingItems
             return strMeasurementPrecision;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSTimeStamp(byte[] bytes)
         {
             string strTimeStamp = null;
@@ -1643,7 +1612,6 @@ namespace TORTEZA.SysMessagingItems
         /// Raw rational form. Whether the altitude is above or below sea level comes from
         /// GPSAltitudeRef.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSAltitude(byte[] bytes)
         {
             string strAltitude = null;
@@ -1671,7 +1639,6 @@ namespace TORTEZA.SysMessagingItems
         /// and 3912/100 give "0° 7' 39.12". A shorter array throws and is logged, and the result is
         /// null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSLongitude(byte[] bytes)
         {
 
@@ -1714,7 +1681,6 @@ namespace TORTEZA.SysMessagingItems
         /// Same layout as longitude. For example, 51/1, 30/1 and 1234/100 give "51° 30' 12.34". The
         /// N or S hemisphere is stored separately in GPSLatitudeRef.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSLatitude(byte[] bytes)
         {
             string latitudeVal = null;
@@ -1755,7 +1721,6 @@ namespace TORTEZA.SysMessagingItems
         /// Shows the quotient followed by the raw fraction. For example, 50/1 gives "50 mm (50 /
         /// 1)".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFocalLength(byte[] bytes)
         {
             string focalLengthVal = null;
@@ -1780,7 +1745,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// APEX form. For example, 3/1 gives "AV = 3 APEX".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetMaxApertureVal(byte[] bytes)
         {
             string MaxApertureVal = null;
@@ -1806,7 +1770,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Raw "numerator / denominator", read as signed, so a bias of -2/3 gives "-2 / 3".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureBiasValue(byte[] exposureBias)
         {
             string strExposureBiasValue = null;
@@ -1828,7 +1791,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Raw rational. Errors are logged under the name GetApertureValue.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetBrightnessValue(byte[] brightnessBytes)
         {
             string brightnessString = null;
@@ -1852,7 +1814,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// APEX form. For example, 4/1 gives "AV = 4 APEX".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetApertureValue(byte[] apertureBytes)
         {
             string apertureString = null;
@@ -1878,7 +1839,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Raw rational. For example, 4/1 gives "4 / 1".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetCompressedBitsPerPixel(byte[] compressedBits)
         {
             string strcompressedBitsPerPixels = null;
@@ -1903,7 +1863,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Shows the f-number and the raw fraction. For example, 28/10 gives "f / 2.8 (28 / 10)".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFNumber(byte[] exposureBytes)
         {
             string fNumberString = null;
@@ -1930,7 +1889,6 @@ namespace TORTEZA.SysMessagingItems
         /// Kept as a fraction because exposure times read naturally that way. For example, 1/250
         /// gives "1 / 250".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureTime(byte[] exposureBytes)
         {
             string exposureTimeString = null;
@@ -1954,7 +1912,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// 0 maps to normal and 1 to custom processing. Any other code is returned unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetCustomRenderedString(string RenderedString)
         {
             var temp = RenderedString;
@@ -1980,7 +1937,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Light-source codes 5 to 8 and 16 have no case, so they are returned as the number.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExifLightSource(string LightSource)
         {
             var temp = LightSource;
@@ -2064,7 +2020,6 @@ namespace TORTEZA.SysMessagingItems
         /// Only single-letter "N" and "S" are mapped. The ASCII reader has already removed the
         /// trailing NUL, so a one-character tag matches.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSLatitudeRef(string LatitudeRef)
         {
             var temp = LatitudeRef;
@@ -2087,7 +2042,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSLongitudeRef(string LongitudeRef)
         {
             var temp = LongitudeRef;
@@ -2115,7 +2069,6 @@ namespace TORTEZA.SysMessagingItems
         /// for example 306 is DateTime. GPS ids 1 to 29 share the small-number range with nothing
         /// else here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetAsciiPropertyValue(System.Drawing.Imaging.PropertyItem property, ref ImageItem objImageItem)
         {
             object obj1 = null;
@@ -2250,7 +2203,6 @@ namespace TORTEZA.SysMessagingItems
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetDestLatitudeRef(string latRef)
         {
             var temp = latRef;
@@ -2266,7 +2218,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDestDistanceRef(string DestDistRef)
         {
             var temp = DestDistRef;
@@ -2292,7 +2243,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSTrackRef(string TrackRef)
         {
             var temp = TrackRef;
@@ -2315,7 +2265,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDestBearingRef(string DestBearingRef)
         {
             var temp = DestBearingRef;
@@ -2338,7 +2287,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSImageDirectionRef(string ImageDirRef)
         {
             var temp = ImageDirRef;
@@ -2366,7 +2314,6 @@ namespace TORTEZA.SysMessagingItems
         /// K and M are speed units, so "per hour" is appended. For example, "K" gives "Kilometers
         /// per hour", while "N" gives "Knots".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSSpeedRef(string GpsSpeedRef)
         {
             var temp = GpsSpeedRef;
@@ -2395,7 +2342,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// The measure mode arrives as ASCII, so "2" and "3" are compared as strings.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSMeasureMode(string measureMode)
         {
             var temp = measureMode;
@@ -2422,7 +2368,6 @@ namespace TORTEZA.SysMessagingItems
         /// Only "1" gives sRGB. Every other value, including 65535, is reported as uncalibrated.
         /// This handles the Int16 tag 40961.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetColorSpaceString(string colorSpace)
         {
             string colorSpaceString = null;
@@ -2451,7 +2396,6 @@ namespace TORTEZA.SysMessagingItems
         /// above 32767 appear negative. obj1 is a boxed short, so the null checks below never skip
         /// a case.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetInt16PropertyValue(System.Drawing.Imaging.PropertyItem property, ref ImageItem objImageItem)
         {
             object obj1 = null;
@@ -2615,7 +2559,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Maps threshholding codes 1 to 3. Other codes are returned unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetThreshHolding(string threshold)
         {
             string temp = threshold;
@@ -2636,7 +2579,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSampleFormat(string format)
         {
             var temp = format;
@@ -2664,7 +2606,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetPredictor(string predictorVal)
         {
             var temp = predictorVal;
@@ -2680,7 +2621,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetPlanarConfig(string config)
         {
             var temp = config;
@@ -2700,7 +2640,6 @@ namespace TORTEZA.SysMessagingItems
         /// Codes 7 and 11 to 32802 have no case and are returned as the number. Because the Int16
         /// read is signed, 34892 arrives as a negative string and is not matched.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetPhotometricInterp(string interp)
         {
             var temp = interp;
@@ -2752,7 +2691,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetOrientation(string orientation)
         {
             var temp = orientation;
@@ -2786,7 +2724,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetInkSet(string inkSet)
         {
             var temp = inkSet;
@@ -2802,7 +2739,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGrayResponseUnit(string responceUnit)
         {
             var temp = responceUnit;
@@ -2827,7 +2763,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFillOrder(string order)
         {
             var temp = order;
@@ -2854,7 +2789,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSensingMethod(string sensing)
         {
             var temp = sensing;
@@ -2899,7 +2833,6 @@ namespace TORTEZA.SysMessagingItems
         /// Because values are read as signed Int16, codes above 32767 arrive negative and do not
         /// match their case labels. Unmatched codes are returned as the number.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetCompression(string compression)
         {
             var temp = compression;
@@ -3040,7 +2973,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Maps codes 1 to 5 to unit names. Other codes are returned unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFocalPlaneResolutionUnit(string ResoultionUnit)
         {
             var temp = ResoultionUnit;
@@ -3076,7 +3008,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDifferential(string differentialType)
         {
             var temp = differentialType;
@@ -3099,7 +3030,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSubjectDistanceRange(string rangeType)
         {
             var temp = rangeType;
@@ -3128,7 +3058,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSharpness(string SharpnessType)
         {
             var temp = SharpnessType;
@@ -3154,7 +3083,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSaturation(string SaturationType)
         {
             var temp = SaturationType;
@@ -3180,7 +3108,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetContrast(string ContrastType)
         {
             var temp = ContrastType;
@@ -3206,7 +3133,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSceneCaptureType(string type)
         {
             var temp = type;
@@ -3235,7 +3161,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGainControl(string controlType)
         {
             var temp = controlType;
@@ -3267,7 +3192,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetWhiteBalanceString(string WhiteBalance)
         {
             var temp = WhiteBalance;
@@ -3290,7 +3214,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSStatus(string Status)
         {
             var temp = Status;
@@ -3317,7 +3240,6 @@ namespace TORTEZA.SysMessagingItems
         /// A null argument throws at ToString before the try block, so this error reaches the
         /// caller's catch instead of being logged here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureProgramString(string GetExposureProgram)
         {
             var temp = GetExposureProgram.ToString();
@@ -3368,7 +3290,6 @@ namespace TORTEZA.SysMessagingItems
         /// Converts a non-negative int to upper-case hex with no prefix or padding. 0 gives "0", 25
         /// gives "19" and 65537 gives "10001". A negative input skips the loop and returns null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string ConvertDecimalToHex(int DecimalNum)
         {
             string returnValue = null;
@@ -3425,7 +3346,6 @@ namespace TORTEZA.SysMessagingItems
         /// A null argument throws before the try block. Codes other than 1 and 2 are returned
         /// unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetYCbCrPositioningString(string YCbCrPositioning)
         {
             string yCbCrPositionString = YCbCrPositioning.ToString();
@@ -3451,7 +3371,6 @@ namespace TORTEZA.SysMessagingItems
         /// <summary>
         /// Metering codes outside 0 to 6 and 255 are returned as the number.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetMeteringModeString(string MeteringNum)
         {
             string meteringModeString = MeteringNum.ToString();
@@ -3512,7 +3431,6 @@ namespace TORTEZA.SysMessagingItems
         /// Handles tags of type Undefined. Version tags are read as text in the system's default
         /// encoding. MakerNote is reduced to its byte count, because its layout varies by camera.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetUndefinedProperValue(System.Drawing.Imaging.PropertyItem PropertyItem, ref ImageItem objImageItem)
         {
             var bytes = PropertyItem.Value;
@@ -3560,7 +3478,6 @@ namespace TORTEZA.SysMessagingItems
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSceneType(string sceneType)
         {
             var temp = sceneType;
@@ -3580,7 +3497,6 @@ namespace TORTEZA.SysMessagingItems
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFileSource(string Source)
         {
             var temp = Source;
@@ -3605,7 +3521,6 @@ namespace TORTEZA.SysMessagingItems
         /// Needs at least 4 bytes. Each byte is shown in hex, so 2, 2, 0, 0 gives "(2, 2, 0, 0)". A
         /// shorter array throws and is logged, and the result may be left partly built.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSVersion(byte[] propValue)
         {
             int valueToInt;
@@ -3633,7 +3548,6 @@ namespace TORTEZA.SysMessagingItems
         }
 
         // Components configuration:
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetComponentsConfiguration(byte[] componentsConfig)
         {
             String componentsConfigValue = null;
@@ -3689,7 +3603,6 @@ namespace TORTEZA.SysMessagingItems
         /// Matches the flash value by its 4-digit upper-case hex form. For example, 25 gives "19",
         /// padded to "0019", which is fired in auto mode. Unmatched values are returned in decimal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFlashStatus(int FlashStatus)
         {
             string strFlashStatus = null;
@@ -3790,7 +3703,6 @@ namespace TORTEZA.SysMessagingItems
         /// value has no named member, because Enum.ToString then returns the number. A negative
         /// value's name starts with '-', so it gives false.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsNumber(PropertyTagId tagId)
         {
             bool retVal = false;
@@ -3807,13 +3719,11 @@ namespace TORTEZA.SysMessagingItems
         /// Converts any int to the enum type T. A value with no named member is still returned, as
         /// an unnamed value.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private T NumToEnum<T>(int number)
         {
             return (T)Enum.ToObject(typeof(T), number);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ImageItem()
         {
             m_objLogFile = new ExceptionLogger("");

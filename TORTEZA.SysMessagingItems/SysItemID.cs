@@ -3,7 +3,6 @@ using System.Linq;
 
 namespace TORTEZA.SysMessagingItems
 {
-    using System.Runtime.CompilerServices;
     using ProtoBuf;
 
     [ProtoContract]
@@ -20,7 +19,6 @@ namespace TORTEZA.SysMessagingItems
         [ProtoMember(3)]
         public string m_strUniqueGenericID;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetUniqueID()
         {
             var uniqueGenericId = string.Empty;
@@ -36,12 +34,10 @@ namespace TORTEZA.SysMessagingItems
     {
         public string strContactID;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ContactID()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ContactID(ContactID p_objContactID)
         {
             m_objFolderID = new FolderID(p_objContactID.m_objFolderID);
@@ -51,7 +47,6 @@ namespace TORTEZA.SysMessagingItems
         }
 
         // Constructor for manually imported data
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ContactID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strContactID)
         {
             m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
@@ -61,7 +56,6 @@ namespace TORTEZA.SysMessagingItems
         }
 
         // For getting back folder specific ContactId from generic folder id
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ContactID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strContactID, FolderType p_objFolderType)
         {
             m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
@@ -73,7 +67,6 @@ namespace TORTEZA.SysMessagingItems
         /// This hides the base method rather than overriding it. It reads strContactID, so the
         /// constructors keep that field and m_strGenericID equal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetUniqueID()
         {
             var uniqueContactId = string.Empty;
@@ -81,7 +74,6 @@ namespace TORTEZA.SysMessagingItems
             return uniqueContactId;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static ContactID GetContactIDObject(string p_strUniqueID)
         {
             ContactID objContactID = null;
@@ -119,12 +111,10 @@ namespace TORTEZA.SysMessagingItems
     {
         public string strCalendarID;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointmentID()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointmentID(AppointmentID p_objAppointmentID)
         {
             m_objFolderID = new FolderID(p_objAppointmentID.m_objFolderID);
@@ -134,7 +124,6 @@ namespace TORTEZA.SysMessagingItems
         }
 
         // Constructor for manually imported data
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointmentID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strCalendarID)
         {
             m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
@@ -144,7 +133,6 @@ namespace TORTEZA.SysMessagingItems
         }
 
         // For getting back folder specific AppointmentId from generic folder id
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointmentID(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strCalendarID, FolderType p_objFolderType)
         {
             m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
@@ -156,7 +144,6 @@ namespace TORTEZA.SysMessagingItems
         /// This hides the base method and reads strCalendarID, so the constructors keep that field
         /// and m_strGenericID equal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetUniqueID()
         {
             var strCalendarId = string.Empty;
@@ -164,7 +151,6 @@ namespace TORTEZA.SysMessagingItems
             return strCalendarId;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static AppointmentID GetAppointmentIDObject(string p_strUniqueID)
         {
             AppointmentID objAppointmentID = null;
@@ -195,7 +181,6 @@ namespace TORTEZA.SysMessagingItems
             return objAppointmentID;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
             // The exact type must match, so an instance of a derived type is never equal to an
@@ -225,7 +210,6 @@ namespace TORTEZA.SysMessagingItems
         public string EmailID;
         public string EntryID;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DistListEntry()
         {
         }
