@@ -911,7 +911,7 @@ namespace TORTEZA.SysMessagingItems
                                 SetSRationalPropertyValue(propertyItem, ref objImageItem);
                                 break;
                             case PropertyTagType.Undefined:
-                                SetUndefinedProperValue(propertyItem, ref objImageItem);
+                                SetUndefinedPropertyValue(propertyItem, ref objImageItem);
                                 break;
                             case PropertyTagType.Byte:
                                 // Of all byte-typed tags, only GPS altitude reference is decoded.
@@ -1193,7 +1193,7 @@ namespace TORTEZA.SysMessagingItems
         /// </summary>
         private string GetGPSAltitudeRef(byte[] bytes)
         {
-            string GetGPSAltitudeRefString = null;
+            string altitudeRef = null;
             try
             {
 
@@ -1201,10 +1201,10 @@ namespace TORTEZA.SysMessagingItems
                 switch (bytes[0].ToString())
                 {
                     case "0":
-                        GetGPSAltitudeRefString = ABOVE_SEA_LEVEL;
+                        altitudeRef = ABOVE_SEA_LEVEL;
                         break;
                     case "1":
-                        GetGPSAltitudeRefString = BELOW_SEA_LEVEL;
+                        altitudeRef = BELOW_SEA_LEVEL;
                         break;
                 }
             }
@@ -1213,7 +1213,7 @@ namespace TORTEZA.SysMessagingItems
                 m_objLogFile.LogError(CLASS_NAME, nameof(GetGPSAltitudeRef), ex);
             }
 
-            return GetGPSAltitudeRefString;
+            return altitudeRef;
         }
 
         /// <summary>
@@ -2071,7 +2071,7 @@ namespace TORTEZA.SysMessagingItems
         /// </summary>
         private void SetAsciiPropertyValue(System.Drawing.Imaging.PropertyItem property, ref ImageItem objImageItem)
         {
-            object obj1 = null;
+            object value = null;
             System.Text.ASCIIEncoding asci = null;
             try
             {
@@ -2079,38 +2079,38 @@ namespace TORTEZA.SysMessagingItems
                 asci = new ASCIIEncoding();
                 // Len - 1 drops the NUL terminator that ends EXIF ASCII values. A zero-length
                 // value makes the count -1, so GetString throws and the tag is logged and skipped.
-                obj1 = asci.GetString(property.Value, 0, property.Len - 1);
+                value = asci.GetString(property.Value, 0, property.Len - 1);
                 switch (property.Id.ToString())
                 {
                     case "10":
-                        if(obj1 != null) objImageItem.GPSMeasureMode = GetGPSMeasureMode(Convert.ToString(obj1));
+                        if(value != null) objImageItem.GPSMeasureMode = GetGPSMeasureMode(Convert.ToString(value));
                         break;
                     case "9":
-                        if (obj1 != null) objImageItem.GPSStatus = GetGPSStatus(Convert.ToString(obj1));
+                        if (value != null) objImageItem.GPSStatus = GetGPSStatus(Convert.ToString(value));
                         break;
                     case "12":
-                        objImageItem.GPSSpeedRef = GetGPSSpeedRef(Convert.ToString(obj1));
+                        objImageItem.GPSSpeedRef = GetGPSSpeedRef(Convert.ToString(value));
                         break;
                     case "14":
-                        objImageItem.GPSTrackRef = GetGPSTrackRef(Convert.ToString(obj1));
+                        objImageItem.GPSTrackRef = GetGPSTrackRef(Convert.ToString(value));
                         break;
                     case "16":
-                        objImageItem.GPSImgDirectionRef = GetGPSImageDirectionRef(Convert.ToString(obj1));
+                        objImageItem.GPSImgDirectionRef = GetGPSImageDirectionRef(Convert.ToString(value));
                         break;
                     case "23":
-                        objImageItem.GPSDestBearingRef = GetGPSDestBearingRef(Convert.ToString(obj1));
+                        objImageItem.GPSDestBearingRef = GetGPSDestBearingRef(Convert.ToString(value));
                         break;
                     case "25":
-                        objImageItem.GPSDestDistanceRef = GetGPSDestDistanceRef(Convert.ToString(obj1));
+                        objImageItem.GPSDestDistanceRef = GetGPSDestDistanceRef(Convert.ToString(value));
                         break;
                     case "1":
-                        objImageItem.GPSLatitudeRef = GetGPSLatitudeRef(Convert.ToString(obj1));
+                        objImageItem.GPSLatitudeRef = GetGPSLatitudeRef(Convert.ToString(value));
                         break;
                     case "3":
-                        objImageItem.GpsLongitudeRef = GetGPSLongitudeRef(Convert.ToString(obj1));
+                        objImageItem.GpsLongitudeRef = GetGPSLongitudeRef(Convert.ToString(value));
                         break;
                     case "306":
-                        objImageItem.DateTime = Convert.ToString(obj1);
+                        objImageItem.DateTime = Convert.ToString(value);
                         if (objImageItem.DateTime != null)
                         {
                             try
@@ -2127,66 +2127,66 @@ namespace TORTEZA.SysMessagingItems
                         }
                         break;
                     case "315":
-                        objImageItem.Artist = Convert.ToString(obj1);
+                        objImageItem.Artist = Convert.ToString(value);
                         break;
                     case "33432":
-                        objImageItem.Copyright = Convert.ToString(obj1);
+                        objImageItem.Copyright = Convert.ToString(value);
                         break;
                     case "271":
-                        objImageItem.CameraMake = Convert.ToString(obj1);
+                        objImageItem.CameraMake = Convert.ToString(value);
                         break;
                     case "272":
-                        objImageItem.CameraModel = Convert.ToString(obj1);
+                        objImageItem.CameraModel = Convert.ToString(value);
                         break;
                     case "36868":
-                        objImageItem.DateTimeDigitized = Convert.ToString(obj1);
+                        objImageItem.DateTimeDigitized = Convert.ToString(value);
                         break;
                     case "37522":
-                        objImageItem.SubSecTimeDigitized = Convert.ToString(obj1);
+                        objImageItem.SubSecTimeDigitized = Convert.ToString(value);
                         break;
                     case "36867":
-                        objImageItem.DateTimeOriginal = Convert.ToString(obj1);
+                        objImageItem.DateTimeOriginal = Convert.ToString(value);
                         break;
                     case "37521":
-                        objImageItem.SubSecTimeOriginal = Convert.ToString(obj1);
+                        objImageItem.SubSecTimeOriginal = Convert.ToString(value);
                         break;
                     case "37520":
-                        objImageItem.SubSecTime = Convert.ToString(obj1);
+                        objImageItem.SubSecTime = Convert.ToString(value);
                         break;
                     case "40964":
-                        objImageItem.RelatedSoundFile = Convert.ToString(obj1);
+                        objImageItem.RelatedSoundFile = Convert.ToString(value);
                         break;
                     case "34852":
-                        objImageItem.SpectralSensitivity = Convert.ToString(obj1);
+                        objImageItem.SpectralSensitivity = Convert.ToString(value);
                         break;
                     case "19":
-                        objImageItem.GPSDestLatitudeRef = GetDestLatitudeRef(Convert.ToString(obj1));
+                        objImageItem.GPSDestLatitudeRef = GetDestLatitudeRef(Convert.ToString(value));
                         break;
                     case "21":
                         // Destination longitude reference reuses the E and W mapping used for
                         // longitude.
-                        objImageItem.GPSDestLongitudeRef = GetGPSLongitudeRef(Convert.ToString(obj1));
+                        objImageItem.GPSDestLongitudeRef = GetGPSLongitudeRef(Convert.ToString(value));
                         break;
                     case "18":
-                        objImageItem.GPSMapDatum = Convert.ToString(obj1);
+                        objImageItem.GPSMapDatum = Convert.ToString(value);
                         break;
                     case "29":
-                        objImageItem.GPSDateStamp = Convert.ToString(obj1);
+                        objImageItem.GPSDateStamp = Convert.ToString(value);
                         break;
                     case "316":
-                        objImageItem.HostComputer = Convert.ToString(obj1);
+                        objImageItem.HostComputer = Convert.ToString(value);
                         break;
                     case "270":
-                        objImageItem.ImageDescription = Convert.ToString(obj1);
+                        objImageItem.ImageDescription = Convert.ToString(value);
                         break;
                     case "333":
-                        objImageItem.InkNames = Convert.ToString(obj1);
+                        objImageItem.InkNames = Convert.ToString(value);
                         break;
                     case "305":
-                        objImageItem.SoftwareUsed = Convert.ToString(obj1);
+                        objImageItem.SoftwareUsed = Convert.ToString(value);
                         break;
                     case "337":
-                        objImageItem.TargetPrinter = Convert.ToString(obj1);
+                        objImageItem.TargetPrinter = Convert.ToString(value);
                         break;
 
                 }
@@ -2198,7 +2198,7 @@ namespace TORTEZA.SysMessagingItems
             finally
             {
                 property = null;
-                obj1 = null;
+                value = null;
                 asci = null;
             }
         }
@@ -2393,155 +2393,155 @@ namespace TORTEZA.SysMessagingItems
 
         /// <summary>
         /// Reads the first 2 bytes as a little-endian Int16 and stores it by decimal tag id. Values
-        /// above 32767 appear negative. obj1 is a boxed short, so the null checks below never skip
+        /// above 32767 appear negative. value is a boxed short, so the null checks below never skip
         /// a case.
         /// </summary>
         private void SetInt16PropertyValue(System.Drawing.Imaging.PropertyItem property, ref ImageItem objImageItem)
         {
-            object obj1 = null;
+            object value = null;
             try
             {
-                obj1 = BitConverter.ToInt16(property.Value, 0);
+                value = BitConverter.ToInt16(property.Value, 0);
                 switch (property.Id.ToString())
                 {
                     case "37383":
-                        if (obj1 != null) objImageItem.MeteringMode = GetMeteringModeString(obj1.ToString());
+                        if (value != null) objImageItem.MeteringMode = GetMeteringModeString(value.ToString());
                         break;
                     case "531":
-                        if (obj1 != null) objImageItem.YCbCrPositioning = GetYCbCrPositioningString(obj1.ToString());
+                        if (value != null) objImageItem.YCbCrPositioning = GetYCbCrPositioningString(value.ToString());
                         break;
                     case "34850":
-                        if (obj1 != null) objImageItem.ExposureProgram = GetExposureProgramString(obj1.ToString());
+                        if (value != null) objImageItem.ExposureProgram = GetExposureProgramString(value.ToString());
                         break;
                     case "37385":
                         // The flash value is re-read here as Int16 and widened to int, so its bits
                         // stay the same for the hex lookup.
-                        if (obj1 != null) objImageItem.FlashStatus = GetFlashStatus(BitConverter.ToInt16(property.Value, 0));
+                        if (value != null) objImageItem.FlashStatus = GetFlashStatus(BitConverter.ToInt16(property.Value, 0));
                         break;
                     case "40961":
-                        if (obj1 != null) objImageItem.ColorSpace = GetColorSpaceString(obj1.ToString());
+                        if (value != null) objImageItem.ColorSpace = GetColorSpaceString(value.ToString());
                         break;
                     case "37384":
-                        objImageItem.LightSource = GetExifLightSource(obj1.ToString());
+                        objImageItem.LightSource = GetExifLightSource(value.ToString());
                         break;
                     case "41985": //CustomRendered
-                        objImageItem.CustomRendered = GetCustomRenderedString(obj1.ToString());
+                        objImageItem.CustomRendered = GetCustomRenderedString(value.ToString());
                         break;
                     case "41987": //WhiteBalance
-                        objImageItem.WhiteBalance = GetWhiteBalanceString(obj1.ToString());
+                        objImageItem.WhiteBalance = GetWhiteBalanceString(value.ToString());
                         break;
                     case "41990": //SceneCaptureType
-                        objImageItem.SceneCaptureType = GetSceneCaptureType(obj1.ToString());
+                        objImageItem.SceneCaptureType = GetSceneCaptureType(value.ToString());
                         break;
                     case "41991": //GainControl
-                        objImageItem.GainControl = this.GetGainControl(obj1.ToString());
+                        objImageItem.GainControl = this.GetGainControl(value.ToString());
                         break;
                     case "41992": //Contrast
-                        objImageItem.Contrast = this.GetContrast(obj1.ToString());
+                        objImageItem.Contrast = this.GetContrast(value.ToString());
                         break;
                     case "41993": //Saturation
-                        objImageItem.Saturation = this.GetSaturation(obj1.ToString());
+                        objImageItem.Saturation = this.GetSaturation(value.ToString());
                         break;
                     case "41994": // Sharpness
-                        objImageItem.Sharpness = this.GetSharpness(obj1.ToString());
+                        objImageItem.Sharpness = this.GetSharpness(value.ToString());
                         break;
                     case "41996": //Subject Distance range
                         // SubjectDistance is written by both this range tag and the rational
                         // distance tag. Whichever is read last wins.
-                        objImageItem.SubjectDistance = this.GetSubjectDistanceRange(obj1.ToString());
+                        objImageItem.SubjectDistance = this.GetSubjectDistanceRange(value.ToString());
                         break;
                     case "30": //GPS Differential
-                        objImageItem.GPSDifferential = this.GetGPSDifferential(obj1.ToString());
+                        objImageItem.GPSDifferential = this.GetGPSDifferential(value.ToString());
                         break;
                     case "37392": //Focal Plane resolution unit
-                        objImageItem.FocalPlaneResolutionUnit = GetFocalPlaneResolutionUnit(Convert.ToString(obj1));
+                        objImageItem.FocalPlaneResolutionUnit = GetFocalPlaneResolutionUnit(Convert.ToString(value));
                         break;
 
                     case "34855":
-                        objImageItem.ISOSpeedRatings = Convert.ToString(obj1);
+                        objImageItem.ISOSpeedRatings = Convert.ToString(value);
                         break;
                     case "259":
-                        objImageItem.Compression = this.GetCompression(Convert.ToString(obj1));
+                        objImageItem.Compression = this.GetCompression(Convert.ToString(value));
                         break;
                     case "258":
-                        objImageItem.BitsPerSample = Convert.ToString(obj1);
+                        objImageItem.BitsPerSample = Convert.ToString(value);
                         break;
                     case "37399":
-                        objImageItem.SensingMethod = this.GetSensingMethod(Convert.ToString(obj1));
+                        objImageItem.SensingMethod = this.GetSensingMethod(Convert.ToString(value));
                         break;
                     case "37396":
-                        objImageItem.SubjectLocation = Convert.ToString(obj1);
+                        objImageItem.SubjectLocation = Convert.ToString(value);
                         break;
                     case "338":
-                        objImageItem.ExtraSamples = Convert.ToString(obj1);
+                        objImageItem.ExtraSamples = Convert.ToString(value);
                         break;
                     case "266":
-                        objImageItem.FillOrder = this.GetFillOrder(Convert.ToString(obj1));
+                        objImageItem.FillOrder = this.GetFillOrder(Convert.ToString(value));
                         break;
                     case "290":
-                        objImageItem.GrayResponseUnit = this.GetGrayResponseUnit(Convert.ToString(obj1));
+                        objImageItem.GrayResponseUnit = this.GetGrayResponseUnit(Convert.ToString(value));
                         break;
                     case "321":
-                        objImageItem.HalftoneHints = Convert.ToString(obj1);
+                        objImageItem.HalftoneHints = Convert.ToString(value);
                         break;
                     case "332":
-                        objImageItem.Inkset = this.GetInkSet(Convert.ToString(obj1));
+                        objImageItem.Inkset = this.GetInkSet(Convert.ToString(value));
                         break;
                     case "515":
-                        objImageItem.JPEGRestartInterval = Convert.ToString(obj1);
+                        objImageItem.JPEGRestartInterval = Convert.ToString(value);
                         break;
                     case "334":
-                        objImageItem.NumberOfInks = Convert.ToString(obj1);
+                        objImageItem.NumberOfInks = Convert.ToString(value);
                         break;
                     case "274":
-                        objImageItem.Orientation = this.GetOrientation(Convert.ToString(obj1));
+                        objImageItem.Orientation = this.GetOrientation(Convert.ToString(value));
                         break;
                     case "262":
-                        objImageItem.PhotometricInterp = this.GetPhotometricInterp(Convert.ToString(obj1));
+                        objImageItem.PhotometricInterp = this.GetPhotometricInterp(Convert.ToString(value));
                         break;
                     case "284":
-                        objImageItem.PlanarConfig = this.GetPlanarConfig(Convert.ToString(obj1));
+                        objImageItem.PlanarConfig = this.GetPlanarConfig(Convert.ToString(value));
                         break;
                     case "317":
-                        objImageItem.Predictor = this.GetPredictor(Convert.ToString(obj1));
+                        objImageItem.Predictor = this.GetPredictor(Convert.ToString(value));
                         break;
                     case "339":
-                        objImageItem.SampleFormat = this.GetSampleFormat(Convert.ToString(obj1));
+                        objImageItem.SampleFormat = this.GetSampleFormat(Convert.ToString(value));
                         break;
                     case "277":
-                        objImageItem.SamplesPerPixel = Convert.ToString(obj1);
+                        objImageItem.SamplesPerPixel = Convert.ToString(value);
                         break;
                     case "341":
-                        objImageItem.SMaxSampleValue = Convert.ToString(obj1);
+                        objImageItem.SMaxSampleValue = Convert.ToString(value);
                         break;
                     case "340":
-                        objImageItem.SMinSampleValue = Convert.ToString(obj1);
+                        objImageItem.SMinSampleValue = Convert.ToString(value);
                         break;
                     case "263":
-                        objImageItem.ThreshHolding = this.GetThreshHolding(Convert.ToString(obj1));
+                        objImageItem.ThreshHolding = this.GetThreshHolding(Convert.ToString(value));
                         break;
                     case "325":
-                        objImageItem.TileByteCounts = Convert.ToString(obj1);
+                        objImageItem.TileByteCounts = Convert.ToString(value);
                         break;
                     case "323":
-                        objImageItem.TileLength = Convert.ToString(obj1);
+                        objImageItem.TileLength = Convert.ToString(value);
                         break;
                     case "324":
-                        objImageItem.TileOffset = Convert.ToString(obj1);
+                        objImageItem.TileOffset = Convert.ToString(value);
                         break;
                     case "322":
-                        objImageItem.TileWidth = Convert.ToString(obj1);
+                        objImageItem.TileWidth = Convert.ToString(value);
                         break;
                     case "342":
-                        objImageItem.TransferRange = Convert.ToString(obj1);
+                        objImageItem.TransferRange = Convert.ToString(value);
                         break;
                     case "265": // CellHeight
                         // Convert.ToInt16 of a boxed short cannot overflow here. The result is
                         // widened to the int property.
-                        objImageItem.CellHeight = Convert.ToInt16(obj1);
+                        objImageItem.CellHeight = Convert.ToInt16(value);
                         break;
                     case "264": // CellWidth
-                        objImageItem.CellWidth = Convert.ToInt16(obj1);
+                        objImageItem.CellWidth = Convert.ToInt16(value);
                         break;
                 }
             }
@@ -2552,7 +2552,7 @@ namespace TORTEZA.SysMessagingItems
             finally
             {
                 property = null;
-                obj1 = null;
+                value = null;
             }
         }
 
@@ -3240,12 +3240,12 @@ namespace TORTEZA.SysMessagingItems
         /// A null argument throws at ToString before the try block, so this error reaches the
         /// caller's catch instead of being logged here.
         /// </summary>
-        private string GetExposureProgramString(string GetExposureProgram)
+        private string GetExposureProgramString(string ExposureProgram)
         {
-            var temp = GetExposureProgram.ToString();
+            var temp = ExposureProgram;
             try
             {
-                switch (GetExposureProgram)
+                switch (ExposureProgram)
                 {
                     case "0":
                         temp = NOT_DEFINED;
@@ -3303,7 +3303,7 @@ namespace TORTEZA.SysMessagingItems
                 {
                     // Digits are produced from least significant to most significant and added to
                     // the front, so the final string reads most significant first.
-                    int remainder = (int)DecimalNum % 16;
+                    int remainder = DecimalNum % 16;
 
                     switch (remainder.ToString())
                     {
@@ -3331,7 +3331,7 @@ namespace TORTEZA.SysMessagingItems
                     }
 
                     hexNum = returnValue + hexNum;
-                    DecimalNum = (int)(DecimalNum / 16);
+                    DecimalNum = DecimalNum / 16;
                 }
             }
             catch (Exception ex)
@@ -3431,7 +3431,7 @@ namespace TORTEZA.SysMessagingItems
         /// Handles tags of type Undefined. Version tags are read as text in the system's default
         /// encoding. MakerNote is reduced to its byte count, because its layout varies by camera.
         /// </summary>
-        private void SetUndefinedProperValue(System.Drawing.Imaging.PropertyItem PropertyItem, ref ImageItem objImageItem)
+        private void SetUndefinedPropertyValue(System.Drawing.Imaging.PropertyItem PropertyItem, ref ImageItem objImageItem)
         {
             var bytes = PropertyItem.Value;
             try
@@ -3470,7 +3470,7 @@ namespace TORTEZA.SysMessagingItems
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(CLASS_NAME, "GetProperValue", ex);
+                m_objLogFile.LogError(CLASS_NAME, nameof(SetUndefinedPropertyValue), ex);
             }
             finally
             {
