@@ -15,8 +15,7 @@ namespace TORTEZA.MboxWriter
         {
             // Each call builds a new writer that receives the caller's settings object, so writers
             // never share state through this factory.
-            MboxWriterExecution objMBoxWriterExecution = new MboxWriterExecution(p_objCreateParam);
-            return objMBoxWriterExecution;
+            return new MboxWriterExecution(p_objCreateParam);
         }
     }
 }

@@ -67,10 +67,7 @@ namespace TORTEZA.SysMessagingItems
 
 		public string GetUniqueID()
 		{
-			string strUniqueID = string.Empty;
-
-			strUniqueID = m_objFolderID.GetUniqueFolderID() + "_" + m_strMailID;
-			return strUniqueID;
+			return m_objFolderID.GetUniqueFolderID() + "_" + m_strMailID;
 		}
 
 		/// <summary>

@@ -67,10 +67,7 @@ namespace TORTEZA.SysMessagingItems
 		/// </summary>
 		public string GetUniqueID()
 		{
-			string strUniqueID = string.Empty;
-
-			strUniqueID = m_strReaderID + "_" + m_strMailboxID;
-			return strUniqueID;
+			return m_strReaderID + "_" + m_strMailboxID;
 		}
 	}
 }

@@ -21,11 +21,9 @@ namespace TORTEZA.SysMessagingItems
 
         public string GetUniqueID()
         {
-            var uniqueGenericId = string.Empty;
             // The folder's unique key and the item key are joined with one underscore. The
             // Get...IDObject parsers split on that same character.
-            uniqueGenericId = m_objFolderID.GetUniqueFolderID() + "_" + m_strGenericID;
-            return uniqueGenericId;
+            return m_objFolderID.GetUniqueFolderID() + "_" + m_strGenericID;
         }
     }
 
@@ -69,28 +67,26 @@ namespace TORTEZA.SysMessagingItems
         /// </summary>
         public string GetUniqueID()
         {
-            var uniqueContactId = string.Empty;
-            uniqueContactId = m_objFolderID.GetUniqueFolderID() + "_" + strContactID;
-            return uniqueContactId;
+            return m_objFolderID.GetUniqueFolderID() + "_" + strContactID;
         }
 
         public static ContactID GetContactIDObject(string p_strUniqueID)
         {
             ContactID objContactID = null;
 
-            char cDelimiter = ('_');
+            char cDelimiter = '_';
             string strFolderID = string.Empty;
 
             // Without an underscore the key cannot be split, so null is returned. A null key
             // throws here.
             if (p_strUniqueID.Contains(cDelimiter.ToString()))
             {
-                string[] objParm = p_strUniqueID.Split(new char[] { cDelimiter });
+                string[] a_strUniqueIDArr = p_strUniqueID.Split(new char[] { cDelimiter });
 
                 // Exactly five parts are required: four from the folder key and one for the
                 // contact key. A contact key containing an underscore gives more parts, so the
                 // method returns null.
-                if (objParm.Length == 5)
+                if (a_strUniqueIDArr.Length == 5)
                 {
                     objContactID = new ContactID();
                     // Everything before the last underscore is the folder key. For example,
@@ -98,7 +94,7 @@ namespace TORTEZA.SysMessagingItems
                     strFolderID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(cDelimiter));
 
                     objContactID.m_objFolderID = FolderID.GetFolderObject(strFolderID);
-                    objContactID.m_strGenericID = objContactID.strContactID = objParm[objParm.Length - 1];
+                    objContactID.m_strGenericID = objContactID.strContactID = a_strUniqueIDArr[a_strUniqueIDArr.Length - 1];
                 }
             }
             return objContactID;
@@ -146,28 +142,26 @@ namespace TORTEZA.SysMessagingItems
         /// </summary>
         public string GetUniqueID()
         {
-            var strCalendarId = string.Empty;
-            strCalendarId = m_objFolderID.GetUniqueFolderID() + "_" + strCalendarID;
-            return strCalendarId;
+            return m_objFolderID.GetUniqueFolderID() + "_" + strCalendarID;
         }
 
         public static AppointmentID GetAppointmentIDObject(string p_strUniqueID)
         {
             AppointmentID objAppointmentID = null;
 
-            char cDelimiter = ('_');
+            char cDelimiter = '_';
             string strFolderID = string.Empty;
 
             // Without an underscore the key cannot be split, so null is returned. A null key
             // throws here.
             if (p_strUniqueID.Contains(cDelimiter.ToString()))
             {
-                string[] parameter = p_strUniqueID.Split(new char[] { cDelimiter });
+                string[] a_strUniqueIDArr = p_strUniqueID.Split(new char[] { cDelimiter });
 
                 // Exactly five parts are required: four from the folder key and one for the
                 // calendar key. A calendar key containing an underscore gives more parts, so the
                 // method returns null.
-                if (parameter.Length == 5)
+                if (a_strUniqueIDArr.Length == 5)
                 {
                     objAppointmentID = new AppointmentID();
                     // Everything before the last underscore is the folder key. For example,
@@ -175,7 +169,7 @@ namespace TORTEZA.SysMessagingItems
                     strFolderID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(cDelimiter));
 
                     objAppointmentID.m_objFolderID = FolderID.GetFolderObject(strFolderID);
-                    objAppointmentID.m_strGenericID = objAppointmentID.strCalendarID = parameter[parameter.Length - 1];
+                    objAppointmentID.m_strGenericID = objAppointmentID.strCalendarID = a_strUniqueIDArr[a_strUniqueIDArr.Length - 1];
                 }
             }
             return objAppointmentID;
