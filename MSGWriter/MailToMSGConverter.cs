@@ -89,7 +89,7 @@ namespace MSGWriter
 
                 if (!m_ExportFaildDueToDriveFullError)
                 {
-                    convertedStatus = convertMailToMSG_2(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
+                    convertedStatus = convertMailToMSGUsingAspose(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
                 }
                 // The flag is reset after every call, so one drive-full result skips only this one
                 // mail.
@@ -104,7 +104,7 @@ namespace MSGWriter
             return convertedStatus;
         }
 
-        private bool convertMailToMSG_2(CreateParams ObjParams, out string SavedFilePath, out bool FileNameChanged, out string OriginalPath)
+        private bool convertMailToMSGUsingAspose(CreateParams ObjParams, out string SavedFilePath, out bool FileNameChanged, out string OriginalPath)
         {
             bool blnConvertedMail = false;
             string strTempSavedFile = null;
@@ -183,7 +183,7 @@ namespace MSGWriter
                     // second disk-full error from recursing again, and the caller clears it.
                     m_ExportFaildDueToDriveFullError = true;
                     System.Threading.Thread.Sleep(30000);
-                    blnConvertedMail = convertMailToMSG_2(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
+                    blnConvertedMail = convertMailToMSGUsingAspose(ObjParams, out SavedFilePath, out FileNameChanged, out OriginalPath);
                     isDriveFull = false;
                 }
                 // isDriveFull is cleared only on the disk-full branch. Any other IOException falls
@@ -222,12 +222,12 @@ namespace MSGWriter
                     }
                     catch (Exception exp1)
                     {
-                        MessageClass.ObjLogger.Error("MailToMSGConverter->convertMailToMSG_2 :: ", exp1);
+                        MessageClass.ObjLogger.Error("MailToMSGConverter->convertMailToMSGUsingAspose :: ", exp1);
                     }
                 }
                 else
                 {
-                    MessageClass.ObjLogger.Error("MailToMSGConverter->convertMailToMSG_2 :: ", exp);
+                    MessageClass.ObjLogger.Error("MailToMSGConverter->convertMailToMSGUsingAspose :: ", exp);
                     MessageClass.ObjLogger.Error("Stack Strace :: " + exp.StackTrace);
                 }
             }
@@ -247,7 +247,7 @@ namespace MSGWriter
 
         internal bool RetryIfIOError(string DestinationFilePath, Mail pGenericMsgItem, out string pPath)
         {
-            bool flag = false;
+            bool blnSaved = false;
             pPath = "";
             try
             {
@@ -271,7 +271,7 @@ namespace MSGWriter
 
                                 pPath = DestinationFilePath;
 
-                                flag = true;
+                                blnSaved = true;
                                 break;
                             }
 
@@ -286,7 +286,7 @@ namespace MSGWriter
                         }
                     }
                     MailMsg.Dispose();
-                    if (flag == false)
+                    if (blnSaved == false)
                     {
                         MessageClass.ObjLogger.Error("*** Failed Export : Mail***** " + DestinationFilePath);
                     }
@@ -302,7 +302,7 @@ namespace MSGWriter
                 MessageClass.ObjLogger.Error("MailToMSGConverter->RetryIfIOError :: ", exp);
                 MessageClass.ObjLogger.Error(" StackTrace:: " + exp.StackTrace);
             }
-            return flag;
+            return blnSaved;
         }
         
 
@@ -696,17 +696,17 @@ namespace MSGWriter
         /// </summary>
         private static byte[] convertDateTime(DateTime dateTime)
         {
-            long num = dateTime.ToFileTime();
+            long lFileTime = dateTime.ToFileTime();
             return new byte[]
 			{
-				(byte)(num & 255L),
-				(byte)((num & 65280L) >> 8),
-				(byte)((num & 16711680L) >> 16),
-				(byte)((num & 4278190080L) >> 24),
-				(byte)((num & 1095216660480L) >> 32),
-				(byte)((num & 280375465082880L) >> 40),
-				(byte)((num & 71776119061217280L) >> 48),
-				(byte)((num & -72057594037927936L) >> 56)
+				(byte)(lFileTime & 0xFFL),
+				(byte)((lFileTime & 0xFF00L) >> 8),
+				(byte)((lFileTime & 0xFF0000L) >> 16),
+				(byte)((lFileTime & 0xFF000000L) >> 24),
+				(byte)((lFileTime & 0xFF00000000L) >> 32),
+				(byte)((lFileTime & 0xFF0000000000L) >> 40),
+				(byte)((lFileTime & 0xFF000000000000L) >> 48),
+				(byte)((lFileTime & unchecked((long)0xFF00000000000000UL)) >> 56)
 			};
         }
         internal bool SaveMail(CreateParams ObjParams, out string SavedFilePath, out bool FileNameChanged, bool p_DiskFullInfo)
