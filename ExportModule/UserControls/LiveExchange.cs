@@ -71,26 +71,26 @@ namespace ExportModule.UserControls
                 #region "Intialisation Of GroupBox"
                 // A fore colour containing a comma is read as "r,g,b", for example "0,0,128";
                 // anything else is taken as a colour name. Only the first three parts are used.
-                if (objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                if (objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                 {
-                    f_colorCode = objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                    objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                    f_colorCode = objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                    objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                 }
                 else
                 {
-                    objColor = Color.FromName(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                    objColor = Color.FromName(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                 }
                 sysChkUseAdminCredential.ForeColor = objColor;
 
                 // The check box font is always 8.25 pt bold; only the font family comes from XML.
-                sysChkUseAdminCredential.Font = new Font(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                sysChkUseAdminCredential.Font = new Font(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                            8.25F,
                                            FontStyle.Bold);
-                sysChkUseAdminCredential.Text = objXmlNode.Attributes[Settings.XMLDoc.m_strAttribDisplayName].Value.ToString();
+                sysChkUseAdminCredential.Text = objXmlNode.Attributes[Settings.XMLDoc.m_strAttribDisplayName].Value;
 
                 // The value attribute must parse as "True" or "False" (any case), or bool.Parse
                 // throws.
-                sysChkUseAdminCredential.Checked = bool.Parse(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribValue].Value.ToString());
+                sysChkUseAdminCredential.Checked = bool.Parse(objXmlNode.Attributes[Settings.XMLDoc.m_strAttribValue].Value);
                 // The handler is called directly because assigning Checked raises CheckedChanged
                 // only when the value changes. Calling it keeps the impersonation flag and the
                 // enabled state of the admin boxes in line with the box even when the value stays
@@ -106,92 +106,92 @@ namespace ExportModule.UserControls
                     {
                         #region "Intialisation Of Label's"
                         case "AdminName":
-                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                             {
-                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                                objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                                objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                             }
                             else
                             {
-                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                             }
                             sysLblAdminName.ForeColor = objColor;
-                            sysLblAdminName.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                            sysLblAdminName.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                                  8.25F,
                                                  FontStyle.Regular);
-                            sysLblAdminName.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value.ToString();
+                            sysLblAdminName.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value;
                             break;
 
                         case "AdminPassword":
-                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                             {
-                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                                objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                                objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                             }
                             else
                             {
-                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                             }
                             sysLblAdminPass.ForeColor = objColor;
-                            sysLblAdminPass.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                            sysLblAdminPass.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                                  8.25F,
                                                  FontStyle.Regular);
-                            sysLblAdminPass.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value.ToString();
+                            sysLblAdminPass.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value;
                             break;
 
                         case "ServerIP":
-                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                             {
-                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                                objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                                objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                             }
                             else
                             {
-                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                             }
                             sysLblServerIP.ForeColor = objColor;
-                            sysLblServerIP.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                            sysLblServerIP.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                                  8.25F,
                                                  FontStyle.Regular);
-                            sysLblServerIP.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value.ToString();
+                            sysLblServerIP.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value;
                             // Moves the asterisk next to the label once its text comes from XML.
                             Mandatory.Location = new System.Drawing.Point(65, 40);
                             break;
 
                         case "ActiveDirectory":
-                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                             {
-                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                                objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                                objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                             }
                             else
                             {
-                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                             }
                             sysLblActDirIP.ForeColor = objColor;
-                            sysLblActDirIP.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                            sysLblActDirIP.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                                  8.25F,
                                                  FontStyle.Regular);
-                            sysLblActDirIP.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value.ToString();
+                            sysLblActDirIP.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value;
                             // Same as above, for the second asterisk.
                             Mandatory_2.Location = new System.Drawing.Point(95, 78);
                             break;
 
                         case "ServerVersion":
-                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Contains(","))
+                            if (objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Contains(","))
                             {
-                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString().Split(',');
-                                objColor = Color.FromArgb(int.Parse((f_colorCode)[0]), int.Parse((f_colorCode)[1]), int.Parse((f_colorCode)[2]));
+                                f_colorCode = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.Split(',');
+                                objColor = Color.FromArgb(int.Parse(f_colorCode[0]), int.Parse(f_colorCode[1]), int.Parse(f_colorCode[2]));
                             }
                             else
                             {
-                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value.ToString());
+                                objColor = Color.FromName(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribForeColor].Value);
                             }
                             sysLblServerVersion.ForeColor = objColor;
-                            sysLblServerVersion.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value.ToString(),
+                            sysLblServerVersion.Font = new Font(objXmlChild.Attributes[Settings.XMLDoc.m_strAttribFont].Value,
                                                  8.25F,
                                                  FontStyle.Regular);
-                            sysLblServerVersion.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value.ToString();
+                            sysLblServerVersion.Text = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribName].Value;
                             #region "Adding Combo Box Items"
                             // When the element has child items, they supply the version list.
                             // Otherwise the list is read from the basic export settings file.
@@ -201,7 +201,7 @@ namespace ExportModule.UserControls
                                 {
                                     // Item 0 is treated as a placeholder by the selection handler,
                                     // so it must be the "not chosen" entry.
-                                    object strDisplayValue = objComboBoxItem.Attributes[Settings.XMLDoc.m_strAttribDisplyValue].Value.ToString();
+                                    object strDisplayValue = objComboBoxItem.Attributes[Settings.XMLDoc.m_strAttribDisplyValue].Value;
                                     comBxExchangeVersion.Items.Add(strDisplayValue);
                                 }
                                 // Setting the index raises SelectedIndexChanged, which shows the
@@ -223,7 +223,7 @@ namespace ExportModule.UserControls
                                 {
                                     foreach (XmlNode objSubXmlNode in node)
                                     {
-                                        comBxExchangeVersion.Items.Add(objSubXmlNode.Attributes[Settings.XMLDoc.m_strAttribDisplayValue].Value.ToString());
+                                        comBxExchangeVersion.Items.Add(objSubXmlNode.Attributes[Settings.XMLDoc.m_strAttribDisplayValue].Value);
                                         intIndex++;
                                     }
                                 }
@@ -234,7 +234,7 @@ namespace ExportModule.UserControls
                             // is.
                             if (Settings.GeneralSettings.m_objExchangeUserCredentials != null)
                             {
-                                comBxExchangeVersion.SelectedItem = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribValue].Value.ToString();
+                                comBxExchangeVersion.SelectedItem = objXmlChild.Attributes[Settings.XMLDoc.m_strAttribValue].Value;
                             }
                             else
                             {
