@@ -130,17 +130,17 @@ namespace PreviewHandlers
                 #region Read From XML Illustration
 
                 // loading the xml
-                XDocument secondView = ReadXMLFile(m_FileTypesXML_Path);
+                XDocument objFileTypesXml = ReadXMLFile(m_FileTypesXML_Path);
                 
                 // selecting the file type group nodes
                 var categoryData =
-                    from el in secondView.Descendants("FileTypes").Descendants("Category").Descendants("FileTypeGroup")
+                    from el in objFileTypesXml.Descendants("FileTypes").Descendants("Category").Descendants("FileTypeGroup")
                     select el;
 
                 #endregion
 
-                FileTypeGroup objTypeGroup = default(FileTypeGroup);
-                FileType fileType =  default(FileType) ;
+                FileTypeGroup objTypeGroup = null;
+                FileType fileType = null;
 
                 // Only FileTypeGroup elements nested under FileTypes and then Category are
                 // visited, at any depth.

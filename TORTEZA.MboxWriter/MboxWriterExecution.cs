@@ -462,7 +462,7 @@ namespace TORTEZA.MboxWriter
         {
             Chilkat.Email oEmail = null;
             string sbEmail = "";
-            string sEmail = default(string);
+            string sEmail = null;
             bool blSuccess = false;
             string strUser = "CDTPL";
             string _tempFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\" + strUser + @"\" + "PrinoVex Exchange Recovery";
@@ -503,7 +503,7 @@ namespace TORTEZA.MboxWriter
                 oEmail.DropAttachments();
                 try
                 {
-                    var strTempPath = null as string;
+                    string strTempPath = null;
                     if (p_objMail.Attachments != null)
                     {
                         for (int i = 0; i < p_objMail.Attachments.Count; i++)
@@ -528,11 +528,9 @@ namespace TORTEZA.MboxWriter
                                     mailManipulatorObj = new MailManipulator();
                                     mymail = (TORTEZA.SysMessagingItems.Mail)currentAtchmnt.EmbeddedMessage;
                                     string temp_mail_id = System.Guid.NewGuid().ToString();
-                                    string MailsPath = _tempFolder;
-                                    string MailPath = MailsPath;
+                                    string MailPath = _tempFolder;
                                     EMLFileFullPath = MailPath + @"\" + temp_mail_id + ".eml";
                                     mailManipulatorObj.convertEmailItemToEml(ref mymail, EMLFileFullPath, MailPath);
-                                    var dataEml = File.ReadAllBytes(EMLFileFullPath);
                                     currentAtchmnt.AsArray = File.ReadAllBytes(EMLFileFullPath);
                                     strTempPath += ".eml";
                                 }
@@ -654,7 +652,7 @@ namespace TORTEZA.MboxWriter
             try
             {
                 StringBuilder sbMail = new StringBuilder();
-                string strLine = default(string);
+                string strLine = null;
                 MboxBinaryWriter.Write(System.Text.Encoding.UTF8.GetBytes(sEML.ToString()));
                 MboxBinaryWriter.Write(System.Text.Encoding.UTF8.GetBytes("\r\n"));
                 strm_reader = new StreamReader(sEMLPath);
